@@ -1,0 +1,34 @@
+using au.com.rendaro.simian;
+using java.lang;
+using java.util;
+
+namespace au.com.rendaro.simian
+{
+    internal sealed class IgnoreSubtypeNamesListener : ListenerDecorator
+    {
+        public IgnoreSubtypeNamesListener(IValueWriter decorated) : base(decorated)
+        {
+        }
+
+        /// <summary>
+        /// For kind 4 only the part from the last upper-case letter on is kept; "FileInputStream"
+        /// gives "Stream". With no such letter after the first, the whole word is kept.
+        /// </summary>
+        public override void EmitWord(string text, int kind)
+        {
+            Assert.A((object)text, "name");
+            if (kind != 4)
+            {
+                base.EmitWord(text, kind);
+                return;
+            }
+            int index = String.instancehelper_length(text);
+            do
+            {
+                index--;
+            }
+            while (index > 0 && !Character.isUpperCase(String.instancehelper_charAt(text, index)));
+            base.EmitWord(String.instancehelper_substring(text, index), kind);
+        }
+    }
+}

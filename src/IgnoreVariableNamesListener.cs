@@ -1,0 +1,30 @@
+using au.com.rendaro.simian;
+using java.lang;
+using java.util;
+
+namespace au.com.rendaro.simian
+{
+    /// <summary>
+    /// Only words of kind 2 become an underscore.
+    /// </summary>
+    internal sealed class IgnoreVariableNamesListener : ListenerDecorator
+    {
+        private const char Replacement = '_';
+
+        public IgnoreVariableNamesListener(IValueWriter decorated) : base(decorated)
+        {
+        }
+
+        public override void EmitWord(string text, int kind)
+        {
+            if (kind == 2)
+            {
+                EmitCharacter('_');
+            }
+            else
+            {
+                base.EmitWord(text, kind);
+            }
+        }
+    }
+}

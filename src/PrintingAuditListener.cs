@@ -1,0 +1,61 @@
+using java.io;
+using java.lang;
+using java.util;
+
+namespace au.com.rendaro.simian
+{
+    /// <summary>
+    /// Base for listeners that print audit text to one stream.
+    /// </summary>
+    internal abstract class PrintingAuditListener : Object, AuditListener
+    {
+        private readonly PrintStream _out;
+
+        public abstract void startCheck(Options optns);
+
+        public abstract void fileProcessed(SourceFile sf);
+
+        public abstract void startSet(int i);
+
+        public abstract void block(Block blk);
+
+        public abstract void endSet(string s);
+
+        protected internal PrintingAuditListener(OutputStream output)
+        {
+            Assert.A((object)output, "out");
+            PrintStream stream;
+            // An existing PrintStream is used as is, so closing at endCheck also closes the
+            // caller's stream.
+            if (output is PrintStream)
+            {
+                stream = (PrintStream)output;
+            }
+            else
+            {
+                stream = new PrintStream(output);
+            }
+            _out = stream;
+        }
+
+        /// <summary>
+        /// Closes the stream; nothing may be printed after the check ends.
+        /// </summary>
+        public virtual void endCheck(CheckSummary ths)
+        {
+            _out.close();
+        }
+
+        protected internal void PrintLine(string message)
+        {
+            Assert.A((object)message, "message");
+            _out.println(message);
+        }
+
+        protected internal void Print(string message)
+        {
+            Assert.A((object)message, "message");
+            _out.print(message);
+        }
+    }
+}

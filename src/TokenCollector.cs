@@ -1,0 +1,90 @@
+using au.com.rendaro.simian;
+using java.lang;
+using java.util;
+
+namespace au.com.rendaro.simian
+{
+    /// <summary>
+    /// Innermost writer: builds one normalised line per line number and hands it to the handler.
+    /// </summary>
+    internal sealed class TokenCollector : Object, IValueWriter
+    {
+        private readonly ILineHandler _handler;
+
+        private LineBuffer _buffer;
+
+        private int _lineNumber;
+
+        private bool _needsSpace;
+
+        public TokenCollector(ILineHandler handler)
+        {
+            Assert.A((object)handler, "listener");
+            _handler = handler;
+        }
+
+        /// <summary>
+        /// Each call starts a fresh buffer, so every token until Flush belongs to this line number.
+        /// </summary>
+        public void EmitInteger(int lineNumber)
+        {
+            _buffer = new LineBuffer();
+            _lineNumber = lineNumber;
+            _needsSpace = false;
+        }
+
+        public void EmitDecimal(double value)
+        {
+            if (_needsSpace)
+            {
+                _buffer.B(' ');
+            }
+            _buffer.A(value);
+            _needsSpace = false;
+        }
+
+        /// <summary>
+        /// Words are space-separated only from a preceding word, so "a b" stays apart while "a("
+        /// stays joined.
+        /// </summary>
+        public void EmitWord(string text, int kind)
+        {
+            if (_needsSpace)
+            {
+                _buffer.B(' ');
+            }
+            _buffer.B(text);
+            _needsSpace = true;
+        }
+
+        public void EmitLiteral(string text, char delimiter)
+        {
+            _buffer.B(delimiter).B(text).B(delimiter);
+            _needsSpace = false;
+        }
+
+        /// <summary>
+        /// Text is deliberately not added to the line.
+        /// </summary>
+        public void EmitText(string text)
+        {
+        }
+
+        public void EmitCharacter(char character)
+        {
+            _buffer.B(character);
+            _needsSpace = false;
+        }
+
+        /// <summary>
+        /// Empty lines are never passed to the handler.
+        /// </summary>
+        public void Flush()
+        {
+            if (!_buffer.B())
+            {
+                _handler.HandleLine(_lineNumber, _buffer);
+            }
+        }
+    }
+}

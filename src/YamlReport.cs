@@ -1,0 +1,92 @@
+using java.io;
+using java.lang;
+using java.util;
+namespace au.com.rendaro.simian
+{
+	internal sealed class YamlReport : PrintingAuditListener
+	{
+		public YamlReport(OutputStream outputstream, bool b320) : base(outputstream)
+		{
+			// The document marker comes first, so the whole report is a single YAML document.
+			this.PrintLine("---");
+			if (b320)
+			{
+				this.Print("# ");
+				// Each newline in the banner is followed by "# ", so every banner line stays a
+				// YAML comment.
+				this.PrintLine(String.instancehelper_replaceAll("Similarity Analyser 2.2.24 - http://www.vendor.example/products/simian/index.html\nCopyright (c) 2003-08 Bluegate Software.  All rights reserved.\nSimian is not free unless used solely for non-commercial or evaluation purposes.", "\\n", "\n# "));
+			}
+			this.PrintLine("simian:");
+			this.PrintLine("  version: \"2.2.24\"");
+			this.PrintLine("  checks:");
+		}
+
+		public override void startCheck(Options o)
+		{
+			Assert.NotNull(o, "options");
+			// Only the first option gets "- " to open the list item; later options use two spaces
+			// to stay inside that item. With no options, no item line is printed before "sets:".
+			string text = "- ";
+			Iterator iterator = o.getOptions().entrySet().iterator();
+			while (iterator.hasNext())
+			{
+				Map.Entry entry = (Map.Entry)iterator.next();
+				this.PrintLine(new StringBuffer().append("    ").append(text).append(entry.getKey()).append(": ").append(entry.getValue()).toString());
+				text = "  ";
+			}
+			this.PrintLine("      sets:");
+		}
+
+		public override void fileProcessed(SourceFile sourcefile)
+		{
+		}
+
+		/// <summary>
+		/// The argument is printed as the set's lineCount; the blocks of the set follow as a nested
+		/// list.
+		/// </summary>
+		public override void startSet(int i)
+		{
+			this.PrintLine(new StringBuffer().append("        - lineCount: ").append(i).toString());
+			this.PrintLine("          blocks:");
+		}
+
+		public override void block(Block block)
+		{
+			Assert.NotNull(block, "block");
+			this.PrintLine(new StringBuffer().append("            - sourceFile: \"").append(block.getSourceFile().getFilename()).append("\"").toString());
+			this.PrintLine(new StringBuffer().append("              startLineNumber: ").append(block.getStartLineNumber()).toString());
+			this.PrintLine(new StringBuffer().append("              endLineNumber: ").append(block.getEndLineNumber()).toString());
+		}
+
+		/// <summary>
+		/// A null text prints nothing, so the set has no text key.
+		/// </summary>
+		public override void endSet(string text)
+		{
+			if (text != null)
+			{
+				this.Print("          text: \"");
+				// Quotes are escaped first, then newlines become a literal backslash-n, so the
+				// text fits on one quoted line. For example, a"b followed by a line break and c
+				// prints as a\"b\nc.
+				this.Print(String.instancehelper_replaceAll(String.instancehelper_replaceAll(text, "\"", "\\\\\""), "\n", "\\\\n"));
+				this.PrintLine("\"");
+			}
+		}
+
+		public override void endCheck(CheckSummary checksummary)
+		{
+			this.PrintLine("      summary:");
+			this.PrintLine(new StringBuffer().append("        duplicateFileCount: ").append(checksummary.getDuplicateFileCount()).toString());
+			this.PrintLine(new StringBuffer().append("        duplicateLineCount: ").append(checksummary.getDuplicateLineCount()).toString());
+			this.PrintLine(new StringBuffer().append("        duplicateBlockCount: ").append(checksummary.getDuplicateBlockCount()).toString());
+			this.PrintLine(new StringBuffer().append("        totalFileCount: ").append(checksummary.getTotalFileCount()).toString());
+			this.PrintLine(new StringBuffer().append("        totalRawLineCount: ").append(checksummary.getTotalRawLineCount()).toString());
+			this.PrintLine(new StringBuffer().append("        totalSignificantLineCount: ").append(checksummary.getTotalSignificantLineCount()).toString());
+			this.PrintLine(new StringBuffer().append("        processingTime: ").append(checksummary.getProcessingTime()).toString());
+			// The base class runs after the summary lines have been written.
+			base.endCheck(checksummary);
+		}
+	}
+}
