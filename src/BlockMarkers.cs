@@ -14,8 +14,8 @@ namespace au.com.rendaro.simian
 
         public BlockMarkers(string start, string end)
         {
-            Assert.A((object)start, "start");
-            Assert.A((object)end, "end");
+            Assert.NotNull((object)start, "start");
+            Assert.NotNull((object)end, "end");
             _start = start;
             _end = end;
         }
@@ -35,13 +35,13 @@ namespace au.com.rendaro.simian
 
         public bool isStart(CharSequence cs)
         {
-            Assert.A(cs.ToObject(), "text");
+            Assert.NotNull(cs.ToObject(), "text");
             return StartsWithIgnoreCase(cs, _start);
         }
 
         public bool isEnd(CharSequence cs)
         {
-            Assert.A(cs.ToObject(), "text");
+            Assert.NotNull(cs.ToObject(), "text");
             return StartsWithIgnoreCase(cs, _end);
         }
 
@@ -56,13 +56,13 @@ namespace au.com.rendaro.simian
         /// </summary>
         internal static BlockMarkers Parse(string text)
         {
-            Assert.A((object)text, "s");
+            Assert.NotNull((object)text, "s");
             int separator = String.instancehelper_indexOf(text, 58);
-            Assert.A(separator > 0, "invalid block markers");
+            Assert.IsTrue(separator > 0, "invalid block markers");
             string start = String.instancehelper_trim(String.instancehelper_substring(text, 0, separator));
             string end = String.instancehelper_trim(String.instancehelper_substring(text, separator + 1));
-            Assert.A(String.instancehelper_length(start) > 0, "invalid block markers");
-            Assert.A(String.instancehelper_length(end) > 0, "invalid block markers");
+            Assert.IsTrue(String.instancehelper_length(start) > 0, "invalid block markers");
+            Assert.IsTrue(String.instancehelper_length(end) > 0, "invalid block markers");
             return new BlockMarkers(start, end);
         }
     }

@@ -3,12 +3,11 @@ using au.com.rendaro.simian;
 
 namespace au.com.rendaro.simian
 {
-	using Option = au.com.rendaro.simian.Option;
 	using Modifiers = IKVM.Attributes.Modifiers;
 	using HideFromReflection = IKVM.Attributes.HideFromReflectionAttribute;
 	using InnerClass = IKVM.Attributes.InnerClassAttribute;
 	using Throws = IKVM.Attributes.ThrowsAttribute;
-	using SourceFile = IKVM.Attributes.SourceFileAttribute;
+	using SourceFileAttribute = IKVM.Attributes.SourceFileAttribute;
 	/// <summary>
 	/// C# pipeline with optional skipping of whole region blocks.
 	/// </summary>
@@ -68,7 +67,7 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override IStreamParser CreateParser(ILineHandler handler, Options options)
 		{
-			Assert.A(options, "options");
+			Assert.NotNull(options, "options");
 			ILineHandler source = handler;
 			java.util.Set ignoredWords = IgnoredWordsWithRegions;
 			// When regions are skipped, the source removes the blocks, markers included, so the
@@ -79,7 +78,7 @@ namespace au.com.rendaro.simian
 				source = new BlockSkippingSource(handler, RegionMarkers);
 				ignoredWords = IgnoredWords;
 			}
-			return new ParserAdapter(BuildPipeline(source, options, ModifierWords, ignoredWords));
+			return new DefaultTokenizerFactory.DefaultTokenizer(BuildPipeline(source, options, ModifierWords, ignoredWords));
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace au.com.rendaro.simian
 	using HideFromReflection = IKVM.Attributes.HideFromReflectionAttribute;
 	using InnerClass = IKVM.Attributes.InnerClassAttribute;
 	using Throws = IKVM.Attributes.ThrowsAttribute;
-	using SourceFile = IKVM.Attributes.SourceFileAttribute;
+	using SourceFileAttribute = IKVM.Attributes.SourceFileAttribute;
 	/// <summary>
 	/// COBOL/ABAP skips the shared modifier and ignore filters and uses its own lexer setup.
 	/// </summary>
@@ -22,7 +22,7 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		sealed public override IStreamParser CreateParser(ILineHandler handler, Options options)
 		{
-			Assert.A(options, "options");
+			Assert.NotNull(options, "options");
 			// The line filter wraps the handler before the listener chain is built, so dropped
 			// lines never reach any listener.
 			IValueWriter writer = BuildListenerChain(new CobolAbapParserFactory.CobolLineFilter(handler), options);
@@ -42,12 +42,12 @@ namespace au.com.rendaro.simian
 			public override int ParseReader(java.io.Reader reader)
 			{
 				Lexer lexer = new Lexer(reader);
-				lexer.F();
-				lexer.A(false);
-				lexer.C(false);
-				lexer.C(46, 46);
-				lexer.B(true);
-				lexer.B(47);
+				lexer.SetDefaultSyntax();
+				lexer.SlashStarComments(false);
+				lexer.SlashSlashComments(false);
+				lexer.WhitespaceChars(46, 46);
+				lexer.ReturnComments(true);
+				lexer.OrdinaryChar(47);
 				return ProcessTokens(lexer);
 			}
 		}
@@ -67,7 +67,7 @@ namespace au.com.rendaro.simian
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			override public void FilterLine(int lineNumber, LineBuffer line)
 			{
-				Assert.A(line, "line");
+				Assert.NotNull(line, "line");
 				if (!line.A('*'))
 				{
 					base.FilterLine(lineNumber, line);

@@ -3,12 +3,11 @@ using au.com.rendaro.simian;
 
 namespace au.com.rendaro.simian
 {
-	using Option = au.com.rendaro.simian.Option;
 	using Modifiers = IKVM.Attributes.Modifiers;
 	using HideFromReflection = IKVM.Attributes.HideFromReflectionAttribute;
 	using InnerClass = IKVM.Attributes.InnerClassAttribute;
 	using Throws = IKVM.Attributes.ThrowsAttribute;
-	using SourceFile = IKVM.Attributes.SourceFileAttribute;
+	using SourceFileAttribute = IKVM.Attributes.SourceFileAttribute;
 	/// <summary>
 	/// C++ pipeline with no keyword classification.
 	/// </summary>
@@ -46,7 +45,7 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override IStreamParser CreateParser(ILineHandler handler, Options options)
 		{
-			return new ParserAdapter(BuildPipeline(handler, options, ModifierWords, IgnoredWords));
+			return new DefaultTokenizerFactory.DefaultTokenizer(BuildPipeline(handler, options, ModifierWords, IgnoredWords));
 		}
 	}
 }

@@ -21,8 +21,8 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override bool accept(java.io.File file)
 		{
-			Assert.A(file, (string) "file");
-			return base.A(file.getPath(), file.isDirectory());
+			Assert.NotNull(file, (string) "file");
+			return base.Matches(file.getPath(), file.isDirectory());
 		}
 	}
 }

@@ -3,12 +3,11 @@ using au.com.rendaro.simian;
 
 namespace au.com.rendaro.simian
 {
-	using Option = au.com.rendaro.simian.Option;
 	using Modifiers = IKVM.Attributes.Modifiers;
 	using HideFromReflection = IKVM.Attributes.HideFromReflectionAttribute;
 	using InnerClass = IKVM.Attributes.InnerClassAttribute;
 	using Throws = IKVM.Attributes.ThrowsAttribute;
-	using SourceFile = IKVM.Attributes.SourceFileAttribute;
+	using SourceFileAttribute = IKVM.Attributes.SourceFileAttribute;
 	/// <summary>
 	/// Groovy reuses the Java word sets and pipeline as they are.
 	/// </summary>

@@ -16,7 +16,7 @@ namespace au.com.rendaro.simian
         /// </summary>
         public override void EmitWord(string text, int kind)
         {
-            Assert.A((object)text, "name");
+            Assert.NotNull((object)text, "name");
             if (kind != 4)
             {
                 base.EmitWord(text, kind);

@@ -3,12 +3,11 @@ using au.com.rendaro.simian;
 
 namespace au.com.rendaro.simian
 {
-	using Option = au.com.rendaro.simian.Option;
 	using Modifiers = IKVM.Attributes.Modifiers;
 	using HideFromReflection = IKVM.Attributes.HideFromReflectionAttribute;
 	using InnerClass = IKVM.Attributes.InnerClassAttribute;
 	using Throws = IKVM.Attributes.ThrowsAttribute;
-	using SourceFile = IKVM.Attributes.SourceFileAttribute;
+	using SourceFileAttribute = IKVM.Attributes.SourceFileAttribute;
 	/// <summary>
 	/// Java pipeline with a keyword classifier placed in front of the shared filter chain.
 	/// </summary>
@@ -68,7 +67,7 @@ namespace au.com.rendaro.simian
 			// filters see them.
 			IValueWriter writer = BuildPipeline(handler, options, ModifierWords, IgnoredWords);
 			KeywordClassifier classifier = new KeywordClassifier(writer, TypeNames, Keywords);
-			return new ParserAdapter(classifier);
+			return new DefaultTokenizerFactory.DefaultTokenizer(classifier);
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace au.com.rendaro.simian
 	using HideFromReflection = IKVM.Attributes.HideFromReflectionAttribute;
 	using InnerClass = IKVM.Attributes.InnerClassAttribute;
 	using Throws = IKVM.Attributes.ThrowsAttribute;
-	using SourceFile = IKVM.Attributes.SourceFileAttribute;
+	using SourceFileAttribute = IKVM.Attributes.SourceFileAttribute;
 	/// <summary>
 	/// JavaScript gets only the shared filter chain, without keyword classification.
 	/// </summary>
@@ -46,7 +46,7 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override IStreamParser CreateParser(ILineHandler handler, Options options)
 		{
-			return new ParserAdapter(BuildPipeline(handler, options, ModifierWords, IgnoredWords));
+			return new DefaultTokenizerFactory.DefaultTokenizer(BuildPipeline(handler, options, ModifierWords, IgnoredWords));
 		}
 	}
 }

@@ -9,7 +9,7 @@ namespace au.com.rendaro.simian
 	using InnerClass = IKVM.Attributes.InnerClassAttribute;
 	using Implements = IKVM.Attributes.ImplementsAttribute;
 	using Throws = IKVM.Attributes.ThrowsAttribute;
-	using SourceFile = IKVM.Attributes.SourceFileAttribute;
+	using SourceFileAttribute = IKVM.Attributes.SourceFileAttribute;
 	/// <summary>
 	/// A language has a display name and a parser factory, and is registered under each of its file
 	/// extensions in one shared map.
@@ -26,7 +26,7 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int compareTo(au.com.rendaro.simian.Language l)
 		{
-			Assert.A(l, "other");
+			Assert.NotNull(l, "other");
 			return string.CompareOrdinal(name, l.name);
 		}
 
@@ -43,17 +43,17 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		Language(string languageName, string[] extensions, IParserFactory factory)
 		{
-			Assert.A(languageName, "name");
-			Assert.A(extensions, "extensions");
-			Assert.A(factory, "parserFactory");
+			Assert.NotNull(languageName, "name");
+			Assert.NotNull(extensions, "extensions");
+			Assert.NotNull(factory, "parserFactory");
 			name = languageName;
 			parserFactory = factory;
 			for (int index = 0; index < extensions.Length; ++index)
 			{
 				string extension = extensions[index];
-				Assert.A(extension, "extension");
+				Assert.NotNull(extension, "extension");
 				java.util.Map map = languagesByExtension;
-				Assert.A(map.put(extension, this) == null, "Duplicate extension: " + extension);
+				Assert.IsTrue(map.put(extension, this) == null, "Duplicate extension: " + extension);
 			}
 		}
 
@@ -295,7 +295,7 @@ namespace au.com.rendaro.simian
 		public static au.com.rendaro.simian.Language valueOf(string str)
 		{
 			au.com.rendaro.simian.Language language = (au.com.rendaro.simian.Language)languagesByExtension.get(str);
-			Assert.A(language != null, "invalid extension");
+			Assert.IsTrue(language != null, "invalid extension");
 			return language;
 		}
 

@@ -14,7 +14,7 @@ namespace au.com.rendaro.simian
 
         public ListenerDecorator(IValueWriter decorated)
         {
-            Assert.A((object)decorated, "decorated");
+            Assert.NotNull((object)decorated, "decorated");
             _decorated = decorated;
         }
 

@@ -3,12 +3,11 @@ using au.com.rendaro.simian;
 
 namespace au.com.rendaro.simian
 {
-	using Option = au.com.rendaro.simian.Option;
 	using Modifiers = IKVM.Attributes.Modifiers;
 	using HideFromReflection = IKVM.Attributes.HideFromReflectionAttribute;
 	using InnerClass = IKVM.Attributes.InnerClassAttribute;
 	using Throws = IKVM.Attributes.ThrowsAttribute;
-	using SourceFile = IKVM.Attributes.SourceFileAttribute;
+	using SourceFileAttribute = IKVM.Attributes.SourceFileAttribute;
 	/// <summary>
 	/// Markup languages use a plain token collector without the listener chain or word filters.
 	/// </summary>
@@ -46,19 +45,19 @@ namespace au.com.rendaro.simian
 			public override int ParseReader(java.io.Reader reader)
 			{
 				Lexer lexer = new Lexer(reader);
-				lexer.D();
-				lexer.D(97, 122);
-				lexer.D(65, 90);
-				lexer.D(48, 57);
-				lexer.B(true);
-				lexer.C('\0', ' ');
-				lexer.C('!', '!');
-				lexer.C('"', '"');
-				lexer.C('\'', '\'');
-				lexer.C('.', '.');
-				lexer.C(':', ';');
-				lexer.C('?', '?');
-				lexer.C(',', ',');
+				lexer.ResetSyntax();
+				lexer.WordChars(97, 122);
+				lexer.WordChars(65, 90);
+				lexer.WordChars(48, 57);
+				lexer.ReturnComments(true);
+				lexer.WhitespaceChars('\0', ' ');
+				lexer.WhitespaceChars('!', '!');
+				lexer.WhitespaceChars('"', '"');
+				lexer.WhitespaceChars('\'', '\'');
+				lexer.WhitespaceChars('.', '.');
+				lexer.WhitespaceChars(':', ';');
+				lexer.WhitespaceChars('?', '?');
+				lexer.WhitespaceChars(',', ',');
 				return ProcessTokens(lexer);
 			}
 		}

@@ -7,7 +7,7 @@ namespace au.com.rendaro.simian
 	using HideFromReflection = IKVM.Attributes.HideFromReflectionAttribute;
 	using InnerClass = IKVM.Attributes.InnerClassAttribute;
 	using Throws = IKVM.Attributes.ThrowsAttribute;
-	using SourceFile = IKVM.Attributes.SourceFileAttribute;
+	using SourceFileAttribute = IKVM.Attributes.SourceFileAttribute;
 	/// <summary>
 	/// Common pipeline assembly for languages that filter modifier and ignored words.
 	/// </summary>
@@ -27,11 +27,11 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal IValueWriter BuildPipeline(ILineHandler handler, Options options, java.util.Set modifierWords, java.util.Set ignoredWords)
 		{
-			Assert.A(options, "options");
+			Assert.NotNull(options, "options");
 			IValueWriter writer = BuildListenerChain(handler, options);
 			if (options.hasOption(Option.BALANCE_SQUARE_BRACKETS))
 			{
-				writer = new BracketBalancer(writer);
+				writer = new BalancedDelimiterListener('[', ']', writer);
 			}
 			if (options.hasOption(Option.IGNORE_CURLY_BRACES))
 			{

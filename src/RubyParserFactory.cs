@@ -3,12 +3,11 @@ using au.com.rendaro.simian;
 
 namespace au.com.rendaro.simian
 {
-	using Option = au.com.rendaro.simian.Option;
 	using Modifiers = IKVM.Attributes.Modifiers;
 	using HideFromReflection = IKVM.Attributes.HideFromReflectionAttribute;
 	using InnerClass = IKVM.Attributes.InnerClassAttribute;
 	using Throws = IKVM.Attributes.ThrowsAttribute;
-	using SourceFile = IKVM.Attributes.SourceFileAttribute;
+	using SourceFileAttribute = IKVM.Attributes.SourceFileAttribute;
 	/// <summary>
 	/// Ruby pipeline that drops "=begin"/"=end" blocks before tokenizing.
 	/// </summary>
@@ -53,7 +52,7 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		sealed public override IStreamParser CreateParser(ILineHandler handler, Options options)
 		{
-			Assert.A(options, "options");
+			Assert.NotNull(options, "options");
 			// Block skipping is always on for Ruby, whatever the options say. The comment filter
 			// is outermost, so it acts before the ignore and modifier filters.
 			IValueWriter writer = BuildPipeline(new BlockSkippingSource(handler, CommentMarkers), options, ModifierWords, IgnoredWords);

@@ -52,7 +52,7 @@ namespace au.com.rendaro.simian
 			this.listeners = new java.util.LinkedList();
 			// Arguments are checked before they are stored, so a null array fails here rather than
 			// inside Run.
-			Assert.A(arguments, (string) "args");
+			Assert.NotNull(arguments, (string) "args");
 			this.args = arguments;
 			// Duplication fails the run by default. A boolean option with a trailing '-' can turn
 			// this off.
@@ -119,7 +119,7 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ProcessArgument(string arg)
 		{
-			Assert.A(arg, (string) "arg");
+			Assert.NotNull(arg, (string) "arg");
 			// Anything that does not start with '-' is treated as a file spec, including lines
 			// read from a config file.
 			if (arg.StartsWith("-", StringComparison.Ordinal))
@@ -484,7 +484,7 @@ namespace au.com.rendaro.simian
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void main(string[] strarr)
+		public static void Main(string[] strarr)
 		{
 			SimianMain main = new SimianMain(strarr);
 			main.Run();

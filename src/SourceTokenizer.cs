@@ -8,7 +8,7 @@ namespace au.com.rendaro.simian
 	using InnerClass = IKVM.Attributes.InnerClassAttribute;
 	using Implements = IKVM.Attributes.ImplementsAttribute;
 	using Throws = IKVM.Attributes.ThrowsAttribute;
-	using SourceFile = IKVM.Attributes.SourceFileAttribute;
+	using SourceFileAttribute = IKVM.Attributes.SourceFileAttribute;
 	/// <summary>
 	/// Base for tokenizers that read a source stream and push its tokens, line by line, to the
 	/// writer chain this decorator wraps.
@@ -33,41 +33,41 @@ namespace au.com.rendaro.simian
 		[Throws(new string[] {"java.io.IOException"})]
 		public int ProcessTokens(Lexer lexer)
 		{
-			Assert.A(lexer, "tokenizer");
-			lexer.E(true);
+			Assert.NotNull(lexer, "tokenizer");
+			lexer.EolIsSignificant(true);
 			// The first line number goes out before any token, so every token that follows belongs
 			// to a numbered line.
-			EmitInteger(lexer.A());
+			EmitInteger(lexer.LineNumber());
 			for (;;)
 			{
 				int token;
 				// A token of -1 ends the loop; every other value is sent on as exactly one emit
 				// call.
-				if ((token = lexer.B()) != -1)
+				if ((token = lexer.NextToken()) != -1)
 				{
 					switch (token)
 					{
 						case -4:
-							EmitText(lexer.Q);
+							EmitText(lexer.StringValue);
 							continue;
 						case -3:
-							EmitWord(lexer.Q, 0);
+							EmitWord(lexer.StringValue, 0);
 							continue;
 						case -2:
-							EmitDecimal(lexer.Z);
+							EmitDecimal(lexer.NumberValue);
 							continue;
 						// A newline closes the current line before the next line number goes out.
 						// Swapping these two calls would attach the new number to the old line's
 						// tokens.
 						case '\n':
 							Flush();
-							EmitInteger(lexer.A());
+							EmitInteger(lexer.LineNumber());
 							continue;
 						// Both quote characters share one path, and the quote is passed on so
 						// later decorators can treat each kind differently.
 						case '"':
 						case '\'':
-							EmitLiteral(lexer.Q, (char)token);
+							EmitLiteral(lexer.StringValue, (char)token);
 							continue;
 						default:
 							EmitCharacter((char)token);
@@ -78,7 +78,7 @@ namespace au.com.rendaro.simian
 			}
 			// Input need not end with a newline, so the last line is flushed here as well.
 			Flush();
-			return lexer.A();
+			return lexer.LineNumber();
 		}
 	}
 }

@@ -19,7 +19,7 @@ namespace au.com.rendaro.simian
         /// </summary>
         protected internal IValueWriter BuildListenerChain(ILineHandler handler, Options options)
         {
-            Assert.A((object)options, "options");
+            Assert.NotNull((object)options, "options");
             IValueWriter writer = new TokenCollector(handler);
             // Ignoring all literals replaces both numbers and quoted text, so the finer character,
             // string and number options are skipped.
@@ -111,16 +111,16 @@ namespace au.com.rendaro.simian
             public override int ParseReader(Reader reader)
             {
                 Lexer tokenizer = new Lexer(reader);
-                tokenizer.F();
-                tokenizer.D(95, 95);
-                tokenizer.D(35, 35);
-                tokenizer.A(true);
-                tokenizer.C(true);
-                tokenizer.D(true);
-                tokenizer.C(59, 59);
-                tokenizer.B(46);
-                tokenizer.B(47);
-                tokenizer.B(true);
+                tokenizer.SetDefaultSyntax();
+                tokenizer.WordChars(95, 95);
+                tokenizer.WordChars(35, 35);
+                tokenizer.SlashStarComments(true);
+                tokenizer.SlashSlashComments(true);
+                tokenizer.ParseNumbers(true);
+                tokenizer.WhitespaceChars(59, 59);
+                tokenizer.OrdinaryChar(46);
+                tokenizer.OrdinaryChar(47);
+                tokenizer.ReturnComments(true);
                 return ProcessTokens(tokenizer);
             }
         }

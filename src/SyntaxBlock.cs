@@ -28,7 +28,7 @@ namespace au.com.rendaro.simian
 
         public SyntaxBlock(SourceFile sourceFile, int startLineNumber, int endLineNumber, long offset, SyntaxBlock enclosing)
         {
-            Assert.A((object)sourceFile, "sourceFile");
+            Assert.NotNull((object)sourceFile, "sourceFile");
             _sourceFile = sourceFile;
             _startLineNumber = startLineNumber;
             _endLineNumber = endLineNumber;
@@ -92,7 +92,7 @@ namespace au.com.rendaro.simian
         /// </summary>
         protected internal virtual void ProcessChildren(Block block)
         {
-            Assert.A("No children");
+            Assert.Fail("No children");
         }
 
         public SourceFile getSourceFile()
@@ -153,7 +153,7 @@ namespace au.com.rendaro.simian
         /// </summary>
         protected internal void AddParent(SyntaxBlock block)
         {
-            Assert.A(block != null, "block can't be null");
+            Assert.IsTrue(block != null, "block can't be null");
             if (_firstParent == null)
             {
                 _firstParent = block;
@@ -164,7 +164,7 @@ namespace au.com.rendaro.simian
             }
             else
             {
-                Assert.A("Already two parents");
+                Assert.Fail("Already two parents");
             }
         }
 
@@ -173,7 +173,7 @@ namespace au.com.rendaro.simian
         /// </summary>
         protected internal void RemoveParent(Block block)
         {
-            Assert.A((object)block, "block");
+            Assert.NotNull((object)block, "block");
             if (_firstParent == block)
             {
                 _firstParent = null;
@@ -184,7 +184,7 @@ namespace au.com.rendaro.simian
             }
             else
             {
-                Assert.A("Not a parent");
+                Assert.Fail("Not a parent");
             }
         }
     }

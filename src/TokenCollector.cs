@@ -19,7 +19,7 @@ namespace au.com.rendaro.simian
 
         public TokenCollector(ILineHandler handler)
         {
-            Assert.A((object)handler, "listener");
+            Assert.NotNull((object)handler, "listener");
             _handler = handler;
         }
 

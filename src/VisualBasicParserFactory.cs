@@ -4,12 +4,11 @@ using au.com.rendaro.simian;
 
 namespace au.com.rendaro.simian
 {
-	using Option = au.com.rendaro.simian.Option;
 	using Modifiers = IKVM.Attributes.Modifiers;
 	using HideFromReflection = IKVM.Attributes.HideFromReflectionAttribute;
 	using InnerClass = IKVM.Attributes.InnerClassAttribute;
 	using Throws = IKVM.Attributes.ThrowsAttribute;
-	using SourceFile = IKVM.Attributes.SourceFileAttribute;
+	using SourceFileAttribute = IKVM.Attributes.SourceFileAttribute;
 	/// <summary>
 	/// VB pipeline: region handling, modifier filtering, dropping of "End"/"Then", and keyword
 	/// tagging.
@@ -93,7 +92,7 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override IStreamParser CreateParser(ILineHandler handler, Options options)
 		{
-			Assert.A(options, "options");
+			Assert.NotNull(options, "options");
 			ILineHandler source = handler;
 			java.util.Set ignoredWords = IgnoredWordsWithRegions;
 			// Same region logic as C#: either whole blocks go, or only the marker words do.
@@ -110,7 +109,7 @@ namespace au.com.rendaro.simian
 			// Outermost decorator, so literals are filtered before tagging and before any word
 			// filter.
 			VisualBasicParserFactory.QuotedStringHandler quotedStrings = new VisualBasicParserFactory.QuotedStringHandler(tagger);
-			return new ParserAdapter(quotedStrings);
+			return new DefaultTokenizerFactory.DefaultTokenizer(quotedStrings);
 		}
 		[SourceFile(null), InnerClass(null, Modifiers.Private|Modifiers.Static|Modifiers.Final)]
 					sealed internal class QuotedStringHandler : ListenerDecorator
@@ -159,7 +158,7 @@ namespace au.com.rendaro.simian
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			override public void EmitWord(string name, int kind)
 			{
-				Assert.A(name, "name");
+				Assert.NotNull(name, "name");
 				if (VisualBasicParserFactory.GetTypeNames().contains(name))
 				{
 					base.EmitWord(name, 4);
