@@ -9,7 +9,10 @@ namespace au.com.rendaro.simian
     {
         public static void NotNull(object value, string name)
         {
-            IsTrue(value != null, new StringBuffer().append(name).append(" can't be null").toString());
+            if (value == null)
+            {
+                Fail(new StringBuffer().append(name).append(" can't be null").toString());
+            }
         }
 
         public static void IsTrue(bool condition, string message)

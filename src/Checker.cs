@@ -155,12 +155,11 @@ namespace au.com.rendaro.simian
         }
 
         /// <summary>
-        /// Detaches each block that is alone in its chain and drops it from the level. True when
-        /// any block is left.
+        /// Detaches each block that is alone in its chain and drops it from the level, and drops
+        /// the files that have no block left. True when any block is left.
         /// </summary>
         private static bool DetachSingles(List<SyntaxBlock[]> level)
         {
-            bool found = false;
             foreach (SyntaxBlock[] blocks in level)
             {
                 for (int index = 0; index < blocks.Length; index++)
@@ -170,10 +169,10 @@ namespace au.com.rendaro.simian
                         blocks[index].Detach();
                         blocks[index] = null;
                     }
-                    found |= blocks[index] != null;
                 }
             }
-            return found;
+            level.RemoveAll(blocks => System.Array.TrueForAll(blocks, block => block == null));
+            return level.Count > 0;
         }
 
         private static bool IsSubsumed(SyntaxBlock root)
