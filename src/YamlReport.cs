@@ -54,7 +54,7 @@ namespace au.com.rendaro.simian
 		public override void block(Block block)
 		{
 			Assert.NotNull(block, "block");
-			this.PrintLine(new StringBuffer().append("            - sourceFile: \"").append(block.getSourceFile().getFilename()).append("\"").toString());
+			this.PrintLine(new StringBuffer().append("            - sourceFile: \"").append(String.instancehelper_replaceAll(String.instancehelper_replaceAll(block.getSourceFile().getFilename(), "\\\\", "\\\\\\\\"), "\"", "\\\\\"")).append("\"").toString());
 			this.PrintLine(new StringBuffer().append("              startLineNumber: ").append(block.getStartLineNumber()).toString());
 			this.PrintLine(new StringBuffer().append("              endLineNumber: ").append(block.getEndLineNumber()).toString());
 		}
@@ -67,10 +67,10 @@ namespace au.com.rendaro.simian
 			if (text != null)
 			{
 				this.Print("          text: \"");
-				// Quotes are escaped first, then newlines become a literal backslash-n, so the
-				// text fits on one quoted line. For example, a"b followed by a line break and c
-				// prints as a\"b\nc.
-				this.Print(String.instancehelper_replaceAll(String.instancehelper_replaceAll(text, "\"", "\\\\\""), "\n", "\\\\n"));
+				// Backslashes are doubled first, then quotes are escaped, then newlines become a
+				// literal backslash-n, so the text fits on one quoted line. For example, a"b\c
+				// followed by a line break and d prints as a\"b\\c\nd.
+				this.Print(String.instancehelper_replaceAll(String.instancehelper_replaceAll(String.instancehelper_replaceAll(text, "\\\\", "\\\\\\\\"), "\"", "\\\\\""), "\n", "\\\\n"));
 				this.PrintLine("\"");
 			}
 		}

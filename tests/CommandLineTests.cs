@@ -98,17 +98,18 @@ namespace SimilarityAnalyser.Tests
         [Fact]
         public void ReportsGoToTheConsoleOrTheirOwnFiles()
         {
-            using TestFiles files = new TestFiles("a.java", TestFiles.Lines(10, "x"), "b.java", TestFiles.Lines(10, "x"));
+            using TestFiles files = new TestFiles("a.java", "s = \"\\n\";\n" + TestFiles.Lines(10, "x"), "b\\b.java", "s = \"\\n\";\n" + TestFiles.Lines(10, "x"));
             (int status, string output) = files.Run("-formatter=plain:out.txt", "-formatter=yaml", "-reportDuplicateText", "*.java");
             Assert.Equal(1, status);
             Assert.Contains("---\nsimian:\n  version: \"2.2.24\"\n  checks:\n", output);
-            Assert.Contains("            - sourceFile: \"" + Path.Combine(files.Root, "a.java") + "\"\n              startLineNumber: 1\n              endLineNumber: 10\n", output);
-            Assert.Contains("          text: \"int x1 = compute(1);\\nint x2", output);
+            Assert.Contains("            - sourceFile: \"" + Path.Combine(files.Root, "a.java") + "\"\n              startLineNumber: 1\n              endLineNumber: 11\n", output);
+            Assert.Contains("            - sourceFile: \"" + Path.Combine(files.Root, "b\\\\b.java") + "\"\n", output);
+            Assert.Contains(@"          text: ""s = \""\\n\"";\nint x1 = compute(1);\nint x2", output);
             Assert.Contains("        duplicateBlockCount: 2\n        totalFileCount: 2\n", output);
             string report = File.ReadAllText(Path.Combine(files.Root, "out.txt"));
             Assert.StartsWith("Similarity Analyser", report);
-            Assert.Contains("Found 10 duplicate lines in:", report);
-            Assert.DoesNotContain("Found 10", output);
+            Assert.Contains("Found 11 duplicate lines in:", report);
+            Assert.DoesNotContain("Found 11", output);
         }
     }
 }
