@@ -54,7 +54,7 @@ namespace au.com.rendaro.simian
 		public override void block(Block block)
 		{
 			Assert.NotNull(block, "block");
-			this.PrintLine(new StringBuffer().append("            - sourceFile: \"").append(String.instancehelper_replaceAll(String.instancehelper_replaceAll(block.getSourceFile().getFilename(), "\\\\", "\\\\\\\\"), "\"", "\\\\\"")).append("\"").toString());
+			this.PrintLine(new StringBuffer().append("            - sourceFile: \"").append(Escape(block.getSourceFile().getFilename())).append("\"").toString());
 			this.PrintLine(new StringBuffer().append("              startLineNumber: ").append(block.getStartLineNumber()).toString());
 			this.PrintLine(new StringBuffer().append("              endLineNumber: ").append(block.getEndLineNumber()).toString());
 		}
@@ -67,12 +67,21 @@ namespace au.com.rendaro.simian
 			if (text != null)
 			{
 				this.Print("          text: \"");
-				// Backslashes are doubled first, then quotes are escaped, then newlines become a
-				// literal backslash-n, so the text fits on one quoted line. For example, a"b\c
-				// followed by a line break and d prints as a\"b\\c\nd.
-				this.Print(String.instancehelper_replaceAll(String.instancehelper_replaceAll(String.instancehelper_replaceAll(text, "\\\\", "\\\\\\\\"), "\"", "\\\\\""), "\n", "\\\\n"));
+				// After Escape, newlines become a literal backslash-n, so the text fits on one
+				// quoted line. For example, a"b\c followed by a line break and d prints as
+				// a\"b\\c\nd.
+				this.Print(String.instancehelper_replaceAll(Escape(text), "\n", "\\\\n"));
 				this.PrintLine("\"");
 			}
+		}
+
+		/// <summary>
+		/// Backslashes are doubled first, then quotes are escaped, so the value reads back as
+		/// written inside double quotes.
+		/// </summary>
+		private static string Escape(string value)
+		{
+			return String.instancehelper_replaceAll(String.instancehelper_replaceAll(value, "\\\\", "\\\\\\\\"), "\"", "\\\\\"");
 		}
 
 		public override void endCheck(CheckSummary checksummary)
