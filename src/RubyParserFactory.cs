@@ -57,7 +57,7 @@ namespace au.com.rendaro.simian
 			// is outermost, so it acts before the ignore and modifier filters.
 			IValueWriter writer = BuildPipeline(new BlockSkippingSource(handler, CommentMarkers), options, ModifierWords, IgnoredWords);
 			CommentFilter filter = new CommentFilter(writer);
-			return new SourceTokenizer2(filter);
+			return new RubyTokenizer(filter);
 		}
 	}
 }

@@ -3,9 +3,9 @@ using java.lang;
 using java.util;
 namespace au.com.rendaro.simian
 {
-	internal sealed class SourceTokenizer2 : SourceTokenizer
+	internal sealed class RubyTokenizer : SourceTokenizer
 	{
-		public SourceTokenizer2(IValueWriter writer) : base(writer)
+		public RubyTokenizer(IValueWriter writer) : base(writer)
 		{
 		}
 
