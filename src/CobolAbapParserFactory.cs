@@ -52,8 +52,7 @@ namespace au.com.rendaro.simian
 			}
 		}
 		/// <summary>
-		/// Passes on only the lines for which `line.A('*')` is false. Any other line is dropped
-		/// whole.
+		/// Passes on only the lines that do not start with '*'. Any other line is dropped whole.
 		/// </summary>
 		[SourceFile(null), InnerClass(null, Modifiers.Private|Modifiers.Static|Modifiers.Final)]
 		 	sealed internal class CobolLineFilter : LineHandler
@@ -68,7 +67,7 @@ namespace au.com.rendaro.simian
 			override public void FilterLine(int lineNumber, LineBuffer line)
 			{
 				Assert.NotNull(line, "line");
-				if (!line.A('*'))
+				if (!line.StartsWith('*'))
 				{
 					base.FilterLine(lineNumber, line);
 				}

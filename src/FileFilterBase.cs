@@ -23,7 +23,7 @@ namespace au.com.rendaro.simian
         /// <summary>
         /// The spec's base directory, where the search for matching files starts.
         /// </summary>
-        public File A()
+        public File GetBaseDirectory()
         {
             return new File(_spec.getBaseDirectory());
         }

@@ -13,7 +13,7 @@ namespace au.com.rendaro.simian
 
         private const string Yaml = "yaml";
 
-        public static bool A(string type)
+        public static bool IsValid(string type)
         {
             return Plain == type || Yaml == type;
         }
@@ -22,9 +22,9 @@ namespace au.com.rendaro.simian
         /// ownFile is true when the report goes to a file of its own, which then starts with the
         /// banner.
         /// </summary>
-        public static AuditListener A(string type, OutputStream stream, bool ownFile)
+        public static AuditListener Create(string type, OutputStream stream, bool ownFile)
         {
-            Assert.IsTrue(A(type), "invalid formatter type");
+            Assert.IsTrue(IsValid(type), "invalid formatter type");
             if (Plain == type)
             {
                 return new PlainReport(stream, ownFile);

@@ -9,13 +9,13 @@ namespace au.com.rendaro.simian
     {
         private readonly global::System.Text.StringBuilder _text = new global::System.Text.StringBuilder();
 
-        public LineBuffer B(char character)
+        public LineBuffer Append(char character)
         {
             _text.Append(character);
             return this;
         }
 
-        public LineBuffer B(string text)
+        public LineBuffer Append(string text)
         {
             _text.Append(text);
             return this;
@@ -24,7 +24,7 @@ namespace au.com.rendaro.simian
         /// <summary>
         /// A whole number is written without a fraction, so 10.0 gives "10".
         /// </summary>
-        public LineBuffer A(double value)
+        public LineBuffer AppendNumber(double value)
         {
             if (value == global::System.Math.Floor(value) && global::System.Math.Abs(value) < long.MaxValue)
             {
@@ -37,12 +37,12 @@ namespace au.com.rendaro.simian
             return this;
         }
 
-        public bool B()
+        public bool IsEmpty()
         {
             return _text.Length == 0;
         }
 
-        public bool A(char character)
+        public bool StartsWith(char character)
         {
             return _text.Length > 0 && _text[0] == character;
         }

@@ -98,7 +98,7 @@ namespace au.com.rendaro.simian
 				// so duplication is found across specs.
 				StreamLoader streamLoader = new StreamLoader(checker);
 				FileLoader fileLoader = new FileLoader(streamLoader);
-				DirectoryScanner scanner = new DirectoryScanner(filter.A(), new FilteredFileSink(filter, excludeFilter), fileLoader);
+				DirectoryScanner scanner = new DirectoryScanner(filter.GetBaseDirectory(), new FilteredFileSink(filter, excludeFilter), fileLoader);
 				try
 				{
 					scanner.Traverse();
@@ -184,7 +184,7 @@ namespace au.com.rendaro.simian
 				type = type.Substring(0, colon).Trim();
 			}
 
-			if (!FormatterRegistry.A(type))
+			if (!FormatterRegistry.IsValid(type))
 			{
 				this.UsageError((string) "Missing/invalid formatter type");
 			}
@@ -204,7 +204,7 @@ namespace au.com.rendaro.simian
 
 			// The last argument is true only when the formatter writes to its own file rather than
 			// the shared console stream.
-			this.listeners.add((object) FormatterRegistry.A(type, target, !object.ReferenceEquals(target, output)));
+			this.listeners.add((object) FormatterRegistry.Create(type, target, !object.ReferenceEquals(target, output)));
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]

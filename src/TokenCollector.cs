@@ -37,9 +37,9 @@ namespace au.com.rendaro.simian
         {
             if (_needsSpace)
             {
-                _buffer.B(' ');
+                _buffer.Append(' ');
             }
-            _buffer.A(value);
+            _buffer.AppendNumber(value);
             _needsSpace = false;
         }
 
@@ -51,15 +51,15 @@ namespace au.com.rendaro.simian
         {
             if (_needsSpace)
             {
-                _buffer.B(' ');
+                _buffer.Append(' ');
             }
-            _buffer.B(text);
+            _buffer.Append(text);
             _needsSpace = true;
         }
 
         public void EmitLiteral(string text, char delimiter)
         {
-            _buffer.B(delimiter).B(text).B(delimiter);
+            _buffer.Append(delimiter).Append(text).Append(delimiter);
             _needsSpace = false;
         }
 
@@ -72,7 +72,7 @@ namespace au.com.rendaro.simian
 
         public void EmitCharacter(char character)
         {
-            _buffer.B(character);
+            _buffer.Append(character);
             _needsSpace = false;
         }
 
@@ -81,7 +81,7 @@ namespace au.com.rendaro.simian
         /// </summary>
         public void Flush()
         {
-            if (!_buffer.B())
+            if (!_buffer.IsEmpty())
             {
                 _handler.HandleLine(_lineNumber, _buffer);
             }
