@@ -27,11 +27,11 @@ namespace au.com.rendaro.simian
             return _depth > 0;
         }
 
-        public override void EmitInteger(int value)
+        public override void StartLine(int lineNumber)
         {
             if (!IsNested())
             {
-                base.EmitInteger(value);
+                base.StartLine(lineNumber);
             }
         }
 

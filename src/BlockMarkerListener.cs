@@ -5,8 +5,8 @@ using java.util;
 namespace au.com.rendaro.simian
 {
     /// <summary>
-    /// Drops every token while inside a marked block; only EmitText updates the state with the text
-    /// it sees.
+    /// Drops every token while inside a marked block; only EmitComment updates the state with the
+    /// comment text it sees.
     /// </summary>
     internal sealed class BlockMarkerListener : ListenerDecorator
     {
@@ -17,19 +17,19 @@ namespace au.com.rendaro.simian
             _state = new BlockMarkerState(markers);
         }
 
-        public override void EmitInteger(int value)
+        public override void StartLine(int lineNumber)
         {
             if (!_state.isInBlock())
             {
-                base.EmitInteger(value);
+                base.StartLine(lineNumber);
             }
         }
 
-        public override void EmitDecimal(double value)
+        public override void EmitNumber(double value)
         {
             if (!_state.isInBlock())
             {
-                base.EmitDecimal(value);
+                base.EmitNumber(value);
             }
         }
 
@@ -50,13 +50,13 @@ namespace au.com.rendaro.simian
         }
 
         /// <summary>
-        /// Text is passed to the state so it can detect a start or end marker.
+        /// Comment text is passed to the state so it can detect a start or end marker.
         /// </summary>
-        public override void EmitText(string text)
+        public override void EmitComment(string text)
         {
             if (!_state.isInBlock(CharSequence.Cast(text)))
             {
-                base.EmitText(text);
+                base.EmitComment(text);
             }
         }
 

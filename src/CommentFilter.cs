@@ -12,7 +12,7 @@ namespace au.com.rendaro.simian
         {
         }
 
-        public override void EmitText(string text)
+        public override void EmitComment(string text)
         {
         }
     }

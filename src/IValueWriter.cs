@@ -18,11 +18,11 @@ namespace au.com.rendaro.simian
 
 		public const int Kind5 = 5;
 
-		void EmitInteger(int value);
-		void EmitDecimal(double value);
+		void StartLine(int lineNumber);
+		void EmitNumber(double value);
 		void EmitWord(string text, int kind);
 		void EmitLiteral(string text, char quote);
-		void EmitText(string text);
+		void EmitComment(string text);
 		void EmitCharacter(char value);
 		void Flush();
 	}

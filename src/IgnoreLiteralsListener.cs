@@ -16,7 +16,7 @@ namespace au.com.rendaro.simian
         {
         }
 
-        public override void EmitDecimal(double value)
+        public override void EmitNumber(double value)
         {
             base.EmitCharacter('_');
         }

@@ -15,7 +15,7 @@ namespace au.com.rendaro.simian
         {
         }
 
-        public override void EmitDecimal(double value)
+        public override void EmitNumber(double value)
         {
             base.EmitCharacter('#');
         }

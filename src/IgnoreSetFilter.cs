@@ -19,10 +19,10 @@ namespace au.com.rendaro.simian
             _words = words;
         }
 
-        public override void EmitInteger(int value)
+        public override void StartLine(int lineNumber)
         {
             _ignoring = false;
-            base.EmitInteger(value);
+            base.StartLine(lineNumber);
         }
 
         public override void EmitWord(string text, int kind)

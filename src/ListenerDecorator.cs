@@ -18,14 +18,14 @@ namespace au.com.rendaro.simian
             _decorated = decorated;
         }
 
-        public virtual void EmitInteger(int value)
+        public virtual void StartLine(int lineNumber)
         {
-            _decorated.EmitInteger(value);
+            _decorated.StartLine(lineNumber);
         }
 
-        public virtual void EmitDecimal(double value)
+        public virtual void EmitNumber(double value)
         {
-            _decorated.EmitDecimal(value);
+            _decorated.EmitNumber(value);
         }
 
         public virtual void EmitWord(string text, int kind)
@@ -38,9 +38,9 @@ namespace au.com.rendaro.simian
             _decorated.EmitLiteral(text, delimiter);
         }
 
-        public virtual void EmitText(string text)
+        public virtual void EmitComment(string text)
         {
-            _decorated.EmitText(text);
+            _decorated.EmitComment(text);
         }
 
         public virtual void EmitCharacter(char character)

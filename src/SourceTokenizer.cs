@@ -37,7 +37,7 @@ namespace au.com.rendaro.simian
 			lexer.EolIsSignificant(true);
 			// The first line number goes out before any token, so every token that follows belongs
 			// to a numbered line.
-			EmitInteger(lexer.LineNumber());
+			StartLine(lexer.LineNumber());
 			for (;;)
 			{
 				int token;
@@ -48,20 +48,20 @@ namespace au.com.rendaro.simian
 					switch (token)
 					{
 						case -4:
-							EmitText(lexer.StringValue);
+							EmitComment(lexer.StringValue);
 							continue;
 						case -3:
 							EmitWord(lexer.StringValue, 0);
 							continue;
 						case -2:
-							EmitDecimal(lexer.NumberValue);
+							EmitNumber(lexer.NumberValue);
 							continue;
 						// A newline closes the current line before the next line number goes out.
 						// Swapping these two calls would attach the new number to the old line's
 						// tokens.
 						case '\n':
 							Flush();
-							EmitInteger(lexer.LineNumber());
+							StartLine(lexer.LineNumber());
 							continue;
 						// Both quote characters share one path, and the quote is passed on so
 						// later decorators can treat each kind differently.

@@ -26,14 +26,14 @@ namespace au.com.rendaro.simian
         /// <summary>
         /// Each call starts a fresh buffer, so every token until Flush belongs to this line number.
         /// </summary>
-        public void EmitInteger(int lineNumber)
+        public void StartLine(int lineNumber)
         {
             _buffer = new LineBuffer();
             _lineNumber = lineNumber;
             _needsSpace = false;
         }
 
-        public void EmitDecimal(double value)
+        public void EmitNumber(double value)
         {
             if (_needsSpace)
             {
@@ -64,9 +64,9 @@ namespace au.com.rendaro.simian
         }
 
         /// <summary>
-        /// Text is deliberately not added to the line.
+        /// Comment text is deliberately not added to the line.
         /// </summary>
-        public void EmitText(string text)
+        public void EmitComment(string text)
         {
         }
 
