@@ -1,22 +1,23 @@
 namespace au.com.rendaro.simian
 {
 	/// <summary>
-	/// Kind constants take the values 0 through 5 and are passed to EmitWord. Kind1 and Kind2 are
-	/// derived from Kind0, so changing Kind0 shifts both of them.
+	/// Word kinds take the values 0 through 5 and are passed to EmitWord: a tokenizer sends every
+	/// word unclassified, and a classifier tags it as a keyword, a type name or a variable name.
+	/// Kind1 and VariableName are derived from UnclassifiedWord, so changing it shifts both.
 	/// </summary>
 	internal interface IValueWriter
 	{
-		public const int Kind0 = 0;
+		public const int UnclassifiedWord = 0;
 
-		public const int Kind1 = Kind0 + 1;
+		public const int Kind1 = UnclassifiedWord + 1;
 
-		public const int Kind2 = Kind1 + 1;
+		public const int VariableName = Kind1 + 1;
 
 		public const int Kind3 = 3;
 
-		public const int Kind4 = 4;
+		public const int TypeName = 4;
 
-		public const int Kind5 = 5;
+		public const int Keyword = 5;
 
 		void StartLine(int lineNumber);
 		void EmitNumber(double value);

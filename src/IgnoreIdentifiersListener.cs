@@ -5,7 +5,7 @@ using java.util;
 namespace au.com.rendaro.simian
 {
     /// <summary>
-    /// Words of kind 5 are kept; every other word becomes an underscore.
+    /// Keywords are kept; every other word becomes an underscore.
     /// </summary>
     internal sealed class IgnoreIdentifiersListener : ListenerDecorator
     {
@@ -17,7 +17,7 @@ namespace au.com.rendaro.simian
 
         public override void EmitWord(string text, int kind)
         {
-            if (kind == 5)
+            if (kind == IValueWriter.Keyword)
             {
                 base.EmitWord(text, kind);
             }

@@ -11,13 +11,13 @@ namespace au.com.rendaro.simian
         }
 
         /// <summary>
-        /// For kind 4 only the part from the last upper-case letter on is kept; "FileInputStream"
+        /// For a type name only the part from the last upper-case letter on is kept; "FileInputStream"
         /// gives "Stream". With no such letter after the first, the whole word is kept.
         /// </summary>
         public override void EmitWord(string text, int kind)
         {
             Assert.NotNull((object)text, "name");
-            if (kind != 4)
+            if (kind != IValueWriter.TypeName)
             {
                 base.EmitWord(text, kind);
                 return;

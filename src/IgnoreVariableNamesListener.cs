@@ -5,7 +5,7 @@ using java.util;
 namespace au.com.rendaro.simian
 {
     /// <summary>
-    /// Only words of kind 2 become an underscore.
+    /// Only variable names become an underscore.
     /// </summary>
     internal sealed class IgnoreVariableNamesListener : ListenerDecorator
     {
@@ -17,7 +17,7 @@ namespace au.com.rendaro.simian
 
         public override void EmitWord(string text, int kind)
         {
-            if (kind == 2)
+            if (kind == IValueWriter.VariableName)
             {
                 EmitCharacter('_');
             }

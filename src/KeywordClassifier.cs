@@ -4,9 +4,9 @@ using java.util;
 namespace au.com.rendaro.simian
 {
     /// <summary>
-    /// Gives each word its kind before the filters see it: 5 for a keyword, 4 for a type name
-    /// (a listed one, or any word that starts with an upper-case letter), 2 otherwise. Keywords
-    /// are checked first.
+    /// Gives each word its kind before the filters see it: a keyword, a type name (a listed one,
+    /// or any word that starts with an upper-case letter), or else a variable name. Keywords are
+    /// checked first.
     /// </summary>
     internal sealed class KeywordClassifier : ListenerDecorator
     {
@@ -27,15 +27,15 @@ namespace au.com.rendaro.simian
             Assert.NotNull(text, "name");
             if (_keywords.contains(text))
             {
-                base.EmitWord(text, 5);
+                base.EmitWord(text, IValueWriter.Keyword);
             }
             else if (_typeNames.contains(text) || Character.isUpperCase(String.instancehelper_charAt(text, 0)))
             {
-                base.EmitWord(text, 4);
+                base.EmitWord(text, IValueWriter.TypeName);
             }
             else
             {
-                base.EmitWord(text, 2);
+                base.EmitWord(text, IValueWriter.VariableName);
             }
         }
     }

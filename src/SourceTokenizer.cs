@@ -51,7 +51,7 @@ namespace au.com.rendaro.simian
 							EmitComment(lexer.StringValue);
 							continue;
 						case -3:
-							EmitWord(lexer.StringValue, 0);
+							EmitWord(lexer.StringValue, IValueWriter.UnclassifiedWord);
 							continue;
 						case -2:
 							EmitNumber(lexer.NumberValue);

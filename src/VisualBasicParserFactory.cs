@@ -161,17 +161,17 @@ namespace au.com.rendaro.simian
 				Assert.NotNull(name, "name");
 				if (VisualBasicParserFactory.GetTypeNames().contains(name))
 				{
-					base.EmitWord(name, 4);
+					base.EmitWord(name, IValueWriter.TypeName);
 				}
 				else
 				{
 					if (VisualBasicParserFactory.GetAllKeywords().contains(name))
 					{
-						base.EmitWord(name, 5);
+						base.EmitWord(name, IValueWriter.Keyword);
 					}
 					else
 					{
-						base.EmitWord(name, 2);
+						base.EmitWord(name, IValueWriter.VariableName);
 					}
 				}
 			}
