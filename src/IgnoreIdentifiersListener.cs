@@ -23,7 +23,7 @@ namespace au.com.rendaro.simian
             }
             else
             {
-                EmitCharacter('_');
+                EmitCharacter(Replacement);
             }
         }
     }

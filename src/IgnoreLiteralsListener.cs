@@ -18,12 +18,12 @@ namespace au.com.rendaro.simian
 
         public override void EmitNumber(double value)
         {
-            base.EmitCharacter('_');
+            base.EmitCharacter(Replacement);
         }
 
         public override void EmitLiteral(string text, char delimiter)
         {
-            base.EmitCharacter('_');
+            base.EmitCharacter(Replacement);
         }
     }
 }

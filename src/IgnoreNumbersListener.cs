@@ -17,7 +17,7 @@ namespace au.com.rendaro.simian
 
         public override void EmitNumber(double value)
         {
-            base.EmitCharacter('#');
+            base.EmitCharacter(Replacement);
         }
     }
 }

@@ -17,9 +17,9 @@ namespace au.com.rendaro.simian
 
         public override void EmitLiteral(string text, char delimiter)
         {
-            if (delimiter == '"')
+            if (delimiter == Quote)
             {
-                base.EmitCharacter('"');
+                base.EmitCharacter(Quote);
             }
             else
             {

@@ -19,7 +19,7 @@ namespace au.com.rendaro.simian
         {
             if (kind == IValueWriter.VariableName)
             {
-                EmitCharacter('_');
+                EmitCharacter(Replacement);
             }
             else
             {
