@@ -123,7 +123,7 @@ namespace au.com.rendaro.simian
                         SyntaxBlock bottom = blocks[start + 1];
                         if (top != null && bottom != null)
                         {
-                            long digest = Digest.Combine(top.GetOffset(), bottom.GetOffset());
+                            long digest = Digest.Combine(top.GetDigest(), bottom.GetDigest());
                             joined[start] = Chain(tails, roots, lineCount, MergedBlock.Join(Tail(tails, digest), top, bottom));
                         }
                     }
@@ -150,7 +150,7 @@ namespace au.com.rendaro.simian
                 roots.Add(block);
                 _lineCounts[block] = lineCount;
             }
-            tails[block.GetOffset()] = block;
+            tails[block.GetDigest()] = block;
             return block;
         }
 

@@ -8,7 +8,7 @@ namespace au.com.rendaro.simian
 		private SyntaxBlock left;
 		private SyntaxBlock right;
 
-		private MergedBlock(SourceFile sourceFile, int startLine, int endLine, long digest, SyntaxBlock rawToken, SyntaxBlock left, SyntaxBlock right) : base(sourceFile, startLine, endLine, digest, rawToken)
+		private MergedBlock(SourceFile sourceFile, int startLine, int endLine, long digest, SyntaxBlock enclosing, SyntaxBlock left, SyntaxBlock right) : base(sourceFile, startLine, endLine, digest, enclosing)
 		{
 			this.left = left;
 			this.right = right;
@@ -18,11 +18,11 @@ namespace au.com.rendaro.simian
 		/// Both blocks must be non-null; the result spans from the top block's start line to the
 		/// bottom block's end line.
 		/// </summary>
-		public static SyntaxBlock Join(SyntaxBlock rawToken, SyntaxBlock top, SyntaxBlock bottom)
+		public static SyntaxBlock Join(SyntaxBlock enclosing, SyntaxBlock top, SyntaxBlock bottom)
 		{
 			Assert.NotNull(top, "top");
 			Assert.NotNull(bottom, "bottom");
-			MergedBlock merged = new MergedBlock(top.getSourceFile(), top.getStartLineNumber(), bottom.getEndLineNumber(), Digest.Combine(top.GetOffset(), bottom.GetOffset()), rawToken, top, bottom);
+			MergedBlock merged = new MergedBlock(top.getSourceFile(), top.getStartLineNumber(), bottom.getEndLineNumber(), Digest.Combine(top.GetDigest(), bottom.GetDigest()), enclosing, top, bottom);
 			// Each child records the new block as a parent so that Detach can later unlink it from
 			// both sides.
 			top.AddParent(merged);
@@ -39,12 +39,12 @@ namespace au.com.rendaro.simian
 			base.Detach();
 			if (this.left != null)
 			{
-				this.left.RemoveParent((Block)this);
+				this.left.RemoveParent(this);
 				this.left = null;
 			}
 			if (this.right != null)
 			{
-				this.right.RemoveParent((Block)this);
+				this.right.RemoveParent(this);
 				this.right = null;
 			}
 		}

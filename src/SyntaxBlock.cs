@@ -16,7 +16,7 @@ namespace au.com.rendaro.simian
 
         private readonly int _endLineNumber;
 
-        private readonly long _offset;
+        private readonly long _digest;
 
         private SyntaxBlock _enclosing;
 
@@ -26,13 +26,13 @@ namespace au.com.rendaro.simian
 
         private SyntaxBlock _secondParent;
 
-        public SyntaxBlock(SourceFile sourceFile, int startLineNumber, int endLineNumber, long offset, SyntaxBlock enclosing)
+        public SyntaxBlock(SourceFile sourceFile, int startLineNumber, int endLineNumber, long digest, SyntaxBlock enclosing)
         {
-            Assert.NotNull((object)sourceFile, "sourceFile");
+            Assert.NotNull(sourceFile, "sourceFile");
             _sourceFile = sourceFile;
             _startLineNumber = startLineNumber;
             _endLineNumber = endLineNumber;
-            _offset = offset;
+            _digest = digest;
             SetEnclosing(enclosing);
         }
 
@@ -52,7 +52,7 @@ namespace au.com.rendaro.simian
             // made, or it would still point here.
             if (previous != null)
             {
-                previous.SetChild((SyntaxBlock)null);
+                previous.SetChild(null);
             }
             if (enclosing != null)
             {
@@ -78,7 +78,7 @@ namespace au.com.rendaro.simian
             _child = child;
             if (previous != null)
             {
-                previous.SetEnclosing((SyntaxBlock)null);
+                previous.SetEnclosing(null);
             }
             if (child != null)
             {
@@ -110,9 +110,9 @@ namespace au.com.rendaro.simian
             return _endLineNumber;
         }
 
-        public long GetOffset()
+        public long GetDigest()
         {
-            return _offset;
+            return _digest;
         }
 
         public bool IsRoot()
@@ -136,15 +136,15 @@ namespace au.com.rendaro.simian
         /// </summary>
         public virtual void Detach()
         {
-            SetChild((SyntaxBlock)null);
-            SetEnclosing((SyntaxBlock)null);
+            SetChild(null);
+            SetEnclosing(null);
             if (_firstParent != null)
             {
-                _firstParent.ProcessChildren((Block)this);
+                _firstParent.ProcessChildren(this);
             }
             if (_secondParent != null)
             {
-                _secondParent.ProcessChildren((Block)this);
+                _secondParent.ProcessChildren(this);
             }
         }
 
@@ -173,7 +173,7 @@ namespace au.com.rendaro.simian
         /// </summary>
         protected internal void RemoveParent(Block block)
         {
-            Assert.NotNull((object)block, "block");
+            Assert.NotNull(block, "block");
             if (_firstParent == block)
             {
                 _firstParent = null;
