@@ -6,11 +6,11 @@ namespace au.com.rendaro.simian
 	/// </summary>
 	public interface AuditListener
 	{
-		void startCheck(Options o);
-		void fileProcessed(SourceFile sf);
-		void startSet(int i);
-		void block(Block b);
-		void endSet(string str);
-		void endCheck(CheckSummary cs);
+		void startCheck(Options options);
+		void fileProcessed(SourceFile sourceFile);
+		void startSet(int lineCount);
+		void block(Block block);
+		void endSet(string text);
+		void endCheck(CheckSummary summary);
 	}
 }

@@ -18,7 +18,7 @@ namespace au.com.rendaro.simian
             }
         }
 
-        public override void startCheck(Options o)
+        public override void startCheck(Options options)
         {
         }
 
@@ -26,9 +26,9 @@ namespace au.com.rendaro.simian
         {
         }
 
-        public override void startSet(int i)
+        public override void startSet(int lineCount)
         {
-            this.PrintLine(new StringBuffer().append("Found ").append(i).append(" duplicate lines in:").toString());
+            this.PrintLine(new StringBuffer().append("Found ").append(lineCount).append(" duplicate lines in:").toString());
         }
 
         public override void block(Block block)

@@ -11,15 +11,15 @@ namespace au.com.rendaro.simian
     {
         private readonly PrintStream _out;
 
-        public abstract void startCheck(Options optns);
+        public abstract void startCheck(Options options);
 
-        public abstract void fileProcessed(SourceFile sf);
+        public abstract void fileProcessed(SourceFile sourceFile);
 
-        public abstract void startSet(int i);
+        public abstract void startSet(int lineCount);
 
-        public abstract void block(Block blk);
+        public abstract void block(Block block);
 
-        public abstract void endSet(string s);
+        public abstract void endSet(string text);
 
         protected internal PrintingAuditListener(OutputStream output)
         {
@@ -41,7 +41,7 @@ namespace au.com.rendaro.simian
         /// <summary>
         /// Closes the stream; nothing may be printed after the check ends.
         /// </summary>
-        public virtual void endCheck(CheckSummary ths)
+        public virtual void endCheck(CheckSummary summary)
         {
             _out.close();
         }

@@ -5,29 +5,29 @@ namespace au.com.rendaro.simian
 {
 	internal sealed class YamlReport : PrintingAuditListener
 	{
-		public YamlReport(OutputStream outputstream, bool b320) : base(outputstream)
+		public YamlReport(OutputStream outputstream, bool ownFile) : base(outputstream)
 		{
 			// The document marker comes first, so the whole report is a single YAML document.
 			this.PrintLine("---");
-			if (b320)
+			if (ownFile)
 			{
 				this.Print("# ");
 				// Each newline in the banner is followed by "# ", so every banner line stays a
 				// YAML comment.
-				this.PrintLine(String.instancehelper_replaceAll("Similarity Analyser 2.2.24 - http://www.vendor.example/products/simian/index.html\nCopyright (c) 2003-08 Bluegate Software.  All rights reserved.\nSimian is not free unless used solely for non-commercial or evaluation purposes.", "\\n", "\n# "));
+				this.PrintLine(String.instancehelper_replaceAll(Version.BANNER, "\\n", "\n# "));
 			}
 			this.PrintLine("simian:");
-			this.PrintLine("  version: \"2.2.24\"");
+			this.PrintLine(new StringBuffer().append("  version: \"").append(Version.VERSION).append("\"").toString());
 			this.PrintLine("  checks:");
 		}
 
-		public override void startCheck(Options o)
+		public override void startCheck(Options options)
 		{
-			Assert.NotNull(o, "options");
+			Assert.NotNull(options, "options");
 			// Only the first option gets "- " to open the list item; later options use two spaces
 			// to stay inside that item. With no options, no item line is printed before "sets:".
 			string text = "- ";
-			Iterator iterator = o.getOptions().entrySet().iterator();
+			Iterator iterator = options.getOptions().entrySet().iterator();
 			while (iterator.hasNext())
 			{
 				Map.Entry entry = (Map.Entry)iterator.next();
@@ -45,9 +45,9 @@ namespace au.com.rendaro.simian
 		/// The argument is printed as the set's lineCount; the blocks of the set follow as a nested
 		/// list.
 		/// </summary>
-		public override void startSet(int i)
+		public override void startSet(int lineCount)
 		{
-			this.PrintLine(new StringBuffer().append("        - lineCount: ").append(i).toString());
+			this.PrintLine(new StringBuffer().append("        - lineCount: ").append(lineCount).toString());
 			this.PrintLine("          blocks:");
 		}
 
