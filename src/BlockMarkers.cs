@@ -14,8 +14,8 @@ namespace au.com.rendaro.simian
 
         public BlockMarkers(string start, string end)
         {
-            Assert.NotNull((object)start, "start");
-            Assert.NotNull((object)end, "end");
+            Assert.NotNull(start, "start");
+            Assert.NotNull(end, "end");
             _start = start;
             _end = end;
         }
@@ -56,7 +56,7 @@ namespace au.com.rendaro.simian
         /// </summary>
         internal static BlockMarkers Parse(string text)
         {
-            Assert.NotNull((object)text, "s");
+            Assert.NotNull(text, "s");
             int separator = String.instancehelper_indexOf(text, 58);
             Assert.IsTrue(separator > 0, "invalid block markers");
             string start = String.instancehelper_trim(String.instancehelper_substring(text, 0, separator));

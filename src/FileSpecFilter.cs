@@ -21,7 +21,7 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override bool accept(java.io.File file)
 		{
-			Assert.NotNull(file, (string) "file");
+			Assert.NotNull(file, "file");
 			return base.Matches(file.getPath(), file.isDirectory());
 		}
 	}

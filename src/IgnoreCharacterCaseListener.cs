@@ -15,7 +15,7 @@ namespace au.com.rendaro.simian
 
         public override void EmitLiteral(string text, char delimiter)
         {
-            Assert.NotNull((object)text, "text");
+            Assert.NotNull(text, "text");
             if (delimiter == '\'')
             {
                 base.EmitLiteral(String.instancehelper_toLowerCase(text), delimiter);

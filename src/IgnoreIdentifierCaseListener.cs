@@ -15,7 +15,7 @@ namespace au.com.rendaro.simian
 
         public override void EmitWord(string text, int kind)
         {
-            Assert.NotNull((object)text, "name");
+            Assert.NotNull(text, "name");
             base.EmitWord(String.instancehelper_toLowerCase(text), kind);
         }
     }

@@ -16,7 +16,7 @@ namespace au.com.rendaro.simian
         /// </summary>
         public override void EmitWord(string text, int kind)
         {
-            Assert.NotNull((object)text, "name");
+            Assert.NotNull(text, "name");
             if (kind != IValueWriter.TypeName)
             {
                 base.EmitWord(text, kind);

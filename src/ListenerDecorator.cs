@@ -14,7 +14,7 @@ namespace au.com.rendaro.simian
 
         public ListenerDecorator(IValueWriter decorated)
         {
-            Assert.NotNull((object)decorated, "decorated");
+            Assert.NotNull(decorated, "decorated");
             _decorated = decorated;
         }
 

@@ -46,7 +46,7 @@ namespace au.com.rendaro.simian
 
         public void setThreshold(int threshold)
         {
-            setOption(Option.THRESHOLD, (object)threshold);
+            setOption(Option.THRESHOLD, threshold);
         }
 
         public int getThreshold()

@@ -23,7 +23,7 @@ namespace au.com.rendaro.simian
 
         protected internal PrintingAuditListener(OutputStream output)
         {
-            Assert.NotNull((object)output, "out");
+            Assert.NotNull(output, "out");
             PrintStream stream;
             // An existing PrintStream is used as is, so closing at endCheck also closes the
             // caller's stream.
@@ -48,13 +48,13 @@ namespace au.com.rendaro.simian
 
         protected internal void PrintLine(string message)
         {
-            Assert.NotNull((object)message, "message");
+            Assert.NotNull(message, "message");
             _out.println(message);
         }
 
         protected internal void Print(string message)
         {
-            Assert.NotNull((object)message, "message");
+            Assert.NotNull(message, "message");
             _out.print(message);
         }
     }

@@ -41,7 +41,7 @@ namespace au.com.rendaro.simian
 			includesOption = new Option("includes", "=SPEC", "Including files matching the specified pattern");
 			excludesOption = new Option("excludes", "=SPEC", "Exlcudes files matching the specified pattern");
 			configOption = new Option("config", "=FNAME", "Reads the configuration from the specified file");
-			output = new java.io.PrintStream((java.io.OutputStream) new FlushOnCloseStream(java.lang.System.@out));
+			output = new java.io.PrintStream(new FlushOnCloseStream(java.lang.System.@out));
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private SimianMain(string[] arguments)
@@ -52,7 +52,7 @@ namespace au.com.rendaro.simian
 			this.listeners = new java.util.LinkedList();
 			// Arguments are checked before they are stored, so a null array fails here rather than
 			// inside Run.
-			Assert.NotNull(arguments, (string) "args");
+			Assert.NotNull(arguments, "args");
 			this.args = arguments;
 			// Duplication fails the run by default. A boolean option with a trailing '-' can turn
 			// this off.
@@ -83,11 +83,11 @@ namespace au.com.rendaro.simian
 			// Plain console output is the default, added only when no formatter was given.
 			if (this.listeners.isEmpty())
 			{
-				this.AddFormatter((string) "=plain");
+				this.AddFormatter("=plain");
 			}
 			// A single listener is used directly. Two or more are wrapped so that each one
 			// receives every event.
-			AuditListener listener = (this.listeners.size() != 1) ? new CompositeAuditListener((java.util.Collection) this.listeners) : (AuditListener) this.listeners.@get(0);
+			AuditListener listener = (this.listeners.size() != 1) ? new CompositeAuditListener(this.listeners) : (AuditListener) this.listeners.@get(0);
 			Checker checker = new Checker(listener, this.options);
 			CompositeFileFilter excludeFilter = new CompositeFileFilter(this.excludes);
 			java.util.Iterator iterator = this.includes.iterator();
@@ -119,7 +119,7 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ProcessArgument(string arg)
 		{
-			Assert.NotNull(arg, (string) "arg");
+			Assert.NotNull(arg, "arg");
 			// Anything that does not start with '-' is treated as a file spec, including lines
 			// read from a config file.
 			if (arg.StartsWith("-", StringComparison.Ordinal))
@@ -139,14 +139,14 @@ namespace au.com.rendaro.simian
 		private void PrintUsage()
 		{
 			java.lang.StringBuffer usage = new java.lang.StringBuffer();
-			usage.append((string) "Usage: [options] [files]\n");
+			usage.append("Usage: [options] [files]\n");
 			java.util.Iterator iterator = Option.getValidOptions().iterator();
 			while (iterator.hasNext())
 			{
 				Option option = (Option) iterator.next();
 				string name = option.getName();
 				string parameters = option.getParameters();
-				usage.append((string) "    -").append(name).append(parameters);
+				usage.append("    -").append(name).append(parameters);
 				// Descriptions line up at column 28 after the name and parameters. For example,
 				// "config" (6) plus "=FNAME" (6) gives 16 spaces. Entries of 28 characters or more
 				// get no padding.
@@ -172,11 +172,11 @@ namespace au.com.rendaro.simian
 		{
 			if (!raw.StartsWith("=", StringComparison.Ordinal))
 			{
-				this.UsageError((string) "Missing formatter type");
+				this.UsageError("Missing formatter type");
 			}
 
 			string type = raw.Substring(1).Trim();
-			string fnam = (string) "";
+			string fnam = "";
 			int colon = type.IndexOf(':');
 			if (colon != -1)
 			{
@@ -186,7 +186,7 @@ namespace au.com.rendaro.simian
 
 			if (!FormatterRegistry.IsValid(type))
 			{
-				this.UsageError((string) "Missing/invalid formatter type");
+				this.UsageError("Missing/invalid formatter type");
 			}
 
 			java.io.FilterOutputStream target = output;
@@ -204,13 +204,13 @@ namespace au.com.rendaro.simian
 
 			// The last argument is true only when the formatter writes to its own file rather than
 			// the shared console stream.
-			this.listeners.add((object) FormatterRegistry.Create(type, target, !object.ReferenceEquals(target, output)));
+			this.listeners.add(FormatterRegistry.Create(type, target, !object.ReferenceEquals(target, output)));
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ReportError(string message)
 		{
-			this.ExitWithMessage(new java.lang.StringBuffer().append((string) "Error: ").append(message).toString());
+			this.ExitWithMessage(new java.lang.StringBuffer().append("Error: ").append(message).toString());
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -253,13 +253,13 @@ namespace au.com.rendaro.simian
 			{
 				this.SetIgnoreBlocks(option.Substring(Option.IGNORE_BLOCKS.getName().Length));
 			}
-			else if (option.StartsWith((string) "balance", StringComparison.Ordinal) || option.StartsWith((string) "ignore", StringComparison.Ordinal) || option.StartsWith((string) "report", StringComparison.Ordinal) || option.StartsWith(Option.FAIL_ON_DUPLICATION.getName(), StringComparison.Ordinal))
+			else if (option.StartsWith("balance", StringComparison.Ordinal) || option.StartsWith("ignore", StringComparison.Ordinal) || option.StartsWith("report", StringComparison.Ordinal) || option.StartsWith(Option.FAIL_ON_DUPLICATION.getName(), StringComparison.Ordinal))
 			{
 				this.SetBooleanOption(option);
 			}
 			else
 			{
-				this.UsageError(new java.lang.StringBuffer().append((string) "Invalid option : '").append(option).append((string) "'").toString());
+				this.UsageError(new java.lang.StringBuffer().append("Invalid option : '").append(option).append("'").toString());
 			}
 		}
 		
@@ -268,19 +268,19 @@ namespace au.com.rendaro.simian
 		{
 			// Bare file arguments and -includes values both become include filters. Only -excludes
 			// values become exclusion patterns.
-			this.includes.add((object) new FileSpecFilter(this.CreateFileSpec(spec)));
+			this.includes.add(new FileSpecFilter(this.CreateFileSpec(spec)));
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void AddIncludes(string raw)
 		{
-			this.includes.add((object) new FileSpecFilter(this.ParseFileSpec(raw)));
+			this.includes.add(new FileSpecFilter(this.ParseFileSpec(raw)));
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void AddExcludes(string raw)
 		{
-			this.excludes.add((object) new PatternFileFilter(this.ParseFileSpec(raw)));
+			this.excludes.add(new PatternFileFilter(this.ParseFileSpec(raw)));
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -288,22 +288,22 @@ namespace au.com.rendaro.simian
 		{
 			if (!raw.StartsWith("=", StringComparison.Ordinal))
 			{
-				this.UsageError((string) "Missing language");
+				this.UsageError("Missing language");
 			}
 
 			string language = raw.Substring(1).Trim();
 			if (language.Length == 0)
 			{
-				this.UsageError((string) "Missing language");
+				this.UsageError("Missing language");
 			}
 
 			if (!Language.isValidLanguage(language))
 			{
 				this.UsageError(new java.lang.StringBuffer()
-					.append((string) "Invalid language : '").append(language).append((string) "'").toString());
+					.append("Invalid language : '").append(language).append("'").toString());
 			}
 
-			this.options.setOption(Option.LANGUAGE, (object) Language.valueOf(language));
+			this.options.setOption(Option.LANGUAGE, Language.valueOf(language));
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -311,7 +311,7 @@ namespace au.com.rendaro.simian
 		{
 			if (!raw.StartsWith("=", StringComparison.Ordinal))
 			{
-				this.UsageError((string) "Missing threshold");
+				this.UsageError("Missing threshold");
 			}
 			
 			int threshold = 0;
@@ -321,14 +321,14 @@ namespace au.com.rendaro.simian
 			}
 			catch (java.lang.NumberFormatException)
 			{
-				this.UsageError((string) "Missing/invalid threshold");
+				this.UsageError("Missing/invalid threshold");
 			}
 
 			// A threshold below 2 is rejected. If the number fails to parse, threshold stays 0,
 			// but UsageError has already exited by then.
 			if (threshold < 2)
 			{
-				this.UsageError((string) "Threshold can't be less that 2");
+				this.UsageError("Threshold can't be less that 2");
 			}
 
 			this.options.setThreshold(threshold);
@@ -339,13 +339,13 @@ namespace au.com.rendaro.simian
 		{
 			if (!raw.StartsWith("=", StringComparison.Ordinal))
 			{
-				this.UsageError((string) "Missing config filename");
+				this.UsageError("Missing config filename");
 			}
 			
 			string configFile = raw.Substring(1).Trim();
 			if (configFile.Length == 0)
 			{
-				this.UsageError((string) "Missing config filename");
+				this.UsageError("Missing config filename");
 			}
 			
 			try
@@ -367,7 +367,7 @@ namespace au.com.rendaro.simian
 		{
 			if (!arg.StartsWith("=", StringComparison.Ordinal))
 			{
-				this.UsageError((string) "Missing block markers");
+				this.UsageError("Missing block markers");
 			}
 			
 			BlockMarkers markers = null;
@@ -380,7 +380,7 @@ namespace au.com.rendaro.simian
 				this.UsageError(x.getMessage());
 			}
 			
-			this.options.setOption(Option.IGNORE_BLOCKS, (object) markers);
+			this.options.setOption(Option.IGNORE_BLOCKS, markers);
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -405,7 +405,7 @@ namespace au.com.rendaro.simian
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void UsageError(string message)
 		{
-			output.println(new java.lang.StringBuffer().append((string) "Error: ").append(message).toString());
+			output.println(new java.lang.StringBuffer().append("Error: ").append(message).toString());
 			this.PrintUsage();
 		}
 		
@@ -414,7 +414,7 @@ namespace au.com.rendaro.simian
 		{
 			if (!Option.isValidOption(name))
 			{
-				this.UsageError(new java.lang.StringBuffer().append((string) "Invalid option : '").append(name).append((string) "'").toString());
+				this.UsageError(new java.lang.StringBuffer().append("Invalid option : '").append(name).append("'").toString());
 			}
 
 			this.options.setOption(Option.valueOf(name), value);
@@ -451,7 +451,7 @@ namespace au.com.rendaro.simian
 		{
 			if (spec.Trim().Length == 0)
 			{
-				this.UsageError((string) "Missing filespec");
+				this.UsageError("Missing filespec");
 			}
 			
 			// Relative specs resolve against the current working directory.
@@ -463,7 +463,7 @@ namespace au.com.rendaro.simian
 		{
 			if (!raw.StartsWith("=", StringComparison.Ordinal))
 			{
-				this.UsageError((string) "Missing filespec");
+				this.UsageError("Missing filespec");
 			}
 			
 			return this.CreateFileSpec(raw.Substring("=".Length));

@@ -14,7 +14,7 @@ namespace au.com.rendaro.simian
 
         internal SourceFile(string filename)
         {
-            Assert.NotNull((object)filename, "filename");
+            Assert.NotNull(filename, "filename");
             _filename = filename;
         }
 
@@ -23,8 +23,8 @@ namespace au.com.rendaro.simian
         /// </summary>
         internal SourceFile(string filename, string language)
         {
-            Assert.NotNull((object)filename, "filename");
-            Assert.NotNull((object)language, "language");
+            Assert.NotNull(filename, "filename");
+            Assert.NotNull(language, "language");
             _filename = filename;
         }
 

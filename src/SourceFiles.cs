@@ -64,10 +64,10 @@ namespace au.com.rendaro.simian
 		public void Load(File file)
 		{
 			Assert.NotNull(file, "file");
-			BufferedReader bufferedReader = new BufferedReader((Reader)new FileReader(file));
+			BufferedReader bufferedReader = new BufferedReader(new FileReader(file));
 			try
 			{
-				this.streamLoader.load(file.getAbsolutePath(), (Reader)bufferedReader);
+				this.streamLoader.load(file.getAbsolutePath(), bufferedReader);
 			}
 			finally
 			{

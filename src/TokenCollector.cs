@@ -19,7 +19,7 @@ namespace au.com.rendaro.simian
 
         public TokenCollector(ILineHandler handler)
         {
-            Assert.NotNull((object)handler, "listener");
+            Assert.NotNull(handler, "listener");
             _handler = handler;
         }
 

@@ -19,7 +19,7 @@ namespace au.com.rendaro.simian
         /// </summary>
         protected internal IValueWriter BuildListenerChain(ILineHandler handler, Options options)
         {
-            Assert.NotNull((object)options, "options");
+            Assert.NotNull(options, "options");
             IValueWriter writer = new TokenCollector(handler);
             // Ignoring all literals replaces both numbers and quoted text, so the finer character,
             // string and number options are skipped.
