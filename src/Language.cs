@@ -52,8 +52,7 @@ namespace au.com.rendaro.simian
 			{
 				string extension = extensions[index];
 				Assert.NotNull(extension, "extension");
-				java.util.Map map = languagesByExtension;
-				Assert.IsTrue(map.put(extension, this) == null, "Duplicate extension: " + extension);
+				Assert.IsTrue(languagesByExtension.put(extension, this) == null, "Duplicate extension: " + extension);
 			}
 		}
 
@@ -63,50 +62,34 @@ namespace au.com.rendaro.simian
 		static Language()
 		{
 			languagesByExtension = new java.util.HashMap();
-			string javaName = "Java";
-			string[] javaExtensions = new string[] {"java"};
 			JavaParserFactory.EnsureInitialized();
-			JavaLanguage = new au.com.rendaro.simian.Language(javaName, javaExtensions, new JavaParserFactory());
-			string groovyName = "Groovy";
-			string[] groovyExtensions = new string[] {"groovy"};
+			JavaLanguage = new au.com.rendaro.simian.Language("Java", new string[] {"java"}, new JavaParserFactory());
 			// Groovy uses its own method name. Calling `EnsureInitialized` through the subclass
 			// would bind to the inherited Java method and would not run Groovy's static
 			// constructor.
 			GroovyParserFactory.EnsureInitialized2();
-			GroovyLanguage = new au.com.rendaro.simian.Language(groovyName, groovyExtensions, new GroovyParserFactory());
-			string javaScriptName = "JavaScript";
-			string[] javaScriptExtensions = new string[] {"javascript", "js"};
+			GroovyLanguage = new au.com.rendaro.simian.Language("Groovy", new string[] {"groovy"}, new GroovyParserFactory());
 			JavaScriptParserFactory.EnsureInitialized();
-			JavaScriptLanguage = new au.com.rendaro.simian.Language(javaScriptName, javaScriptExtensions, new JavaScriptParserFactory());
-			string cSharpName = "C#";
-			string[] cSharpExtensions = new string[] {"c#", "cs", "csharp"};
+			JavaScriptLanguage = new au.com.rendaro.simian.Language("JavaScript", new string[] {"javascript", "js"}, new JavaScriptParserFactory());
 			CSharpParserFactory.EnsureInitialized();
-			CSharpLanguage = new au.com.rendaro.simian.Language(cSharpName, cSharpExtensions, new CSharpParserFactory());
-			string cppName = "C++";
-			string[] cppExtensions = new string[] {"c++", "h++", "cpp", "hpp", "cplusplus"};
+			CSharpLanguage = new au.com.rendaro.simian.Language("C#", new string[] {"c#", "cs", "csharp"}, new CSharpParserFactory());
 			CppParserFactory.EnsureInitialized();
-			CppLanguage = new au.com.rendaro.simian.Language(cppName, cppExtensions, new CppParserFactory());
-			string cName = "C";
+			CppLanguage = new au.com.rendaro.simian.Language("C++", new string[] {"c++", "h++", "cpp", "hpp", "cplusplus"}, new CppParserFactory());
 			// The word lists in CParserFactory include "@"-prefixed words, which are meant for
 			// ".m" files.
-			string[] cExtensions = new string[] {"c", "h", "m"};
 			CParserFactory.EnsureInitialized();
-			CLanguage = new au.com.rendaro.simian.Language(cName, cExtensions, new CParserFactory());
+			CLanguage = new au.com.rendaro.simian.Language("C", new string[] {"c", "h", "m"}, new CParserFactory());
 			CobolAbapLanguage = new au.com.rendaro.simian.Language("COBOL/ABAP", new string[] {"cobol", "abap"}, new CobolAbapParserFactory());
-			string rubyName = "Ruby";
-			string[] rubyExtensions = new string[] {"rb", "ruby"};
 			RubyParserFactory.EnsureInitialized();
-			RubyLanguage = new au.com.rendaro.simian.Language(rubyName, rubyExtensions, new RubyParserFactory());
+			RubyLanguage = new au.com.rendaro.simian.Language("Ruby", new string[] {"rb", "ruby"}, new RubyParserFactory());
 			// XML, HTML, JSP, ASP and Text each get their own MarkupParserFactory, but they all
 			// tokenize the same way.
 			XmlLanguage = new au.com.rendaro.simian.Language("XML", new string[] {"xml", "xsl", "xslt", "xsd"}, new MarkupParserFactory());
 			HtmlLanguage = new au.com.rendaro.simian.Language("HTML", new string[] {"html", "htm"}, new MarkupParserFactory());
 			JspLanguage = new au.com.rendaro.simian.Language("JSP", new string[] {"jsp"}, new MarkupParserFactory());
 			AspLanguage = new au.com.rendaro.simian.Language("ASP", new string[] {"asp"}, new MarkupParserFactory());
-			string visualBasicName = "VB";
-			string[] visualBasicExtensions = new string[] {"vb", "frm", "bas", "cls"};
 			VisualBasicParserFactory.EnsureInitialized();
-			VisualBasicLanguage = new au.com.rendaro.simian.Language(visualBasicName, visualBasicExtensions, new VisualBasicParserFactory());
+			VisualBasicLanguage = new au.com.rendaro.simian.Language("VB", new string[] {"vb", "frm", "bas", "cls"}, new VisualBasicParserFactory());
 			SqlLanguage = new au.com.rendaro.simian.Language("SQL", new string[] {"sql"}, new DefaultTokenizerFactory());
 			// Every extension in this constructor must stay unique across all languages, or type
 			// initialization fails.
