@@ -57,7 +57,7 @@ namespace au.com.rendaro.simian
         internal static BlockMarkers Parse(string text)
         {
             Assert.NotNull(text, "s");
-            int separator = String.instancehelper_indexOf(text, 58);
+            int separator = String.instancehelper_indexOf(text, ':');
             Assert.IsTrue(separator > 0, "invalid block markers");
             string start = String.instancehelper_trim(String.instancehelper_substring(text, 0, separator));
             string end = String.instancehelper_trim(String.instancehelper_substring(text, separator + 1));

@@ -45,9 +45,9 @@ namespace au.com.rendaro.simian
 				lexer.SetDefaultSyntax();
 				lexer.SlashStarComments(false);
 				lexer.SlashSlashComments(false);
-				lexer.WhitespaceChars(46, 46);
+				lexer.WhitespaceChars('.', '.');
 				lexer.ReturnComments(true);
-				lexer.OrdinaryChar(47);
+				lexer.OrdinaryChar('/');
 				return ProcessTokens(lexer);
 			}
 		}

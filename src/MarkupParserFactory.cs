@@ -46,9 +46,9 @@ namespace au.com.rendaro.simian
 			{
 				Lexer lexer = new Lexer(reader);
 				lexer.ResetSyntax();
-				lexer.WordChars(97, 122);
-				lexer.WordChars(65, 90);
-				lexer.WordChars(48, 57);
+				lexer.WordChars('a', 'z');
+				lexer.WordChars('A', 'Z');
+				lexer.WordChars('0', '9');
 				lexer.ReturnComments(true);
 				lexer.WhitespaceChars('\0', ' ');
 				lexer.WhitespaceChars('!', '!');

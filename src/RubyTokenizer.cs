@@ -17,14 +17,14 @@ namespace au.com.rendaro.simian
 		{
 			Lexer lexer = new Lexer(reader);
 			lexer.SetDefaultSyntax();
-			lexer.WordChars(95, 95);
-			lexer.WordChars(61, 61);
+			lexer.WordChars('_', '_');
+			lexer.WordChars('=', '=');
 			lexer.SlashStarComments(false);
 			lexer.SlashSlashComments(false);
-			lexer.CommentChar(35);
-			lexer.OrdinaryChars(59, 59);
-			lexer.OrdinaryChar(46);
-			lexer.OrdinaryChar(47);
+			lexer.CommentChar('#');
+			lexer.OrdinaryChars(';', ';');
+			lexer.OrdinaryChar('.');
+			lexer.OrdinaryChar('/');
 			return this.ProcessTokens(lexer);
 		}
 	}

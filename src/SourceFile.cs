@@ -60,7 +60,7 @@ namespace au.com.rendaro.simian
         /// </summary>
         public string getExtension()
         {
-            int dot = String.instancehelper_lastIndexOf(_filename, 46);
+            int dot = String.instancehelper_lastIndexOf(_filename, '.');
             return dot == -1 ? "" : String.instancehelper_toLowerCase(String.instancehelper_substring(_filename, dot + 1));
         }
 

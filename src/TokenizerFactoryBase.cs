@@ -112,14 +112,14 @@ namespace au.com.rendaro.simian
             {
                 Lexer tokenizer = new Lexer(reader);
                 tokenizer.SetDefaultSyntax();
-                tokenizer.WordChars(95, 95);
-                tokenizer.WordChars(35, 35);
+                tokenizer.WordChars('_', '_');
+                tokenizer.WordChars('#', '#');
                 tokenizer.SlashStarComments(true);
                 tokenizer.SlashSlashComments(true);
                 tokenizer.ParseNumbers(true);
-                tokenizer.WhitespaceChars(59, 59);
-                tokenizer.OrdinaryChar(46);
-                tokenizer.OrdinaryChar(47);
+                tokenizer.WhitespaceChars(';', ';');
+                tokenizer.OrdinaryChar('.');
+                tokenizer.OrdinaryChar('/');
                 tokenizer.ReturnComments(true);
                 return ProcessTokens(tokenizer);
             }
