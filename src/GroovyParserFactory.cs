@@ -30,7 +30,7 @@ namespace au.com.rendaro.simian
 		}
 
 		[SpecialName]
-		public static void EnsureInitialized2()
+		public static void EnsureGroovyInitialized()
 		{
 		}
 	}

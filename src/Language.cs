@@ -67,7 +67,7 @@ namespace au.com.rendaro.simian
 			// Groovy uses its own method name. Calling `EnsureInitialized` through the subclass
 			// would bind to the inherited Java method and would not run Groovy's static
 			// constructor.
-			GroovyParserFactory.EnsureInitialized2();
+			GroovyParserFactory.EnsureGroovyInitialized();
 			GroovyLanguage = new au.com.rendaro.simian.Language("Groovy", new string[] {"groovy"}, new GroovyParserFactory());
 			JavaScriptParserFactory.EnsureInitialized();
 			JavaScriptLanguage = new au.com.rendaro.simian.Language("JavaScript", new string[] {"javascript", "js"}, new JavaScriptParserFactory());

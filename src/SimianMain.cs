@@ -176,11 +176,11 @@ namespace au.com.rendaro.simian
 			}
 
 			string type = raw.Substring(1).Trim();
-			string fnam = "";
+			string fileName = "";
 			int colon = type.IndexOf(':');
 			if (colon != -1)
 			{
-				fnam = type.Substring(colon + 1).Trim();
+				fileName = type.Substring(colon + 1).Trim();
 				type = type.Substring(0, colon).Trim();
 			}
 
@@ -190,11 +190,11 @@ namespace au.com.rendaro.simian
 			}
 
 			java.io.FilterOutputStream target = output;
-			if (fnam.Length > 0)
+			if (fileName.Length > 0)
 			{
 				try
 				{
-					target = new java.io.BufferedOutputStream(new java.io.FileOutputStream(fnam));
+					target = new java.io.BufferedOutputStream(new java.io.FileOutputStream(fileName));
 				}
 				catch (java.io.FileNotFoundException x)
 				{
@@ -484,9 +484,9 @@ namespace au.com.rendaro.simian
 		}
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void Main(string[] strarr)
+		public static void Main(string[] arguments)
 		{
-			SimianMain main = new SimianMain(strarr);
+			SimianMain main = new SimianMain(arguments);
 			main.Run();
 		}
 	}

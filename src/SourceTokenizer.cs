@@ -14,7 +14,7 @@ namespace au.com.rendaro.simian
 	/// writer chain this decorator wraps.
 	/// </summary>
 	[SourceFile(null)]
-	[Implements(new string[] {"au.com.rendaro.simian.t"})]
+	[Implements(new string[] {"au.com.rendaro.simian.IStreamParser"})]
 	abstract internal class SourceTokenizer : ListenerDecorator, IStreamParser
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
