@@ -66,8 +66,7 @@ namespace au.com.rendaro.simian
 			// The classifier wraps the pipeline, so it tags words before the modifier and ignore
 			// filters see them.
 			IValueWriter writer = BuildPipeline(handler, options, ModifierWords, IgnoredWords);
-			KeywordClassifier classifier = new KeywordClassifier(writer, TypeNames, Keywords);
-			return new DefaultTokenizerFactory.DefaultTokenizer(classifier);
+			return new DefaultTokenizerFactory.DefaultTokenizer(new KeywordClassifier(writer, TypeNames, Keywords));
 		}
 	}
 }

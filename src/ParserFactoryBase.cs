@@ -41,8 +41,7 @@ namespace au.com.rendaro.simian
 			{
 				writer = new ModifierFilter(modifierWords, writer);
 			}
-			IgnoreSetFilter filter = new IgnoreSetFilter(writer, ignoredWords);
-			return filter;
+			return new IgnoreSetFilter(writer, ignoredWords);
 		}
 	}
 }

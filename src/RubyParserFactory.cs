@@ -56,8 +56,7 @@ namespace au.com.rendaro.simian
 			// Block skipping is always on for Ruby, whatever the options say. The comment filter
 			// is outermost, so it acts before the ignore and modifier filters.
 			IValueWriter writer = BuildPipeline(new BlockSkippingSource(handler, CommentMarkers), options, ModifierWords, IgnoredWords);
-			CommentFilter filter = new CommentFilter(writer);
-			return new RubyTokenizer(filter);
+			return new RubyTokenizer(new CommentFilter(writer));
 		}
 	}
 }
