@@ -52,10 +52,10 @@ namespace au.com.rendaro.simian
 	{
 		private readonly StreamLoader streamLoader;
 
-		public FileLoader(StreamLoader sl)
+		public FileLoader(StreamLoader streamLoader)
 		{
-			Assert.NotNull(sl, "streamLoader");
-			this.streamLoader = sl;
+			Assert.NotNull(streamLoader, "streamLoader");
+			this.streamLoader = streamLoader;
 		}
 
 		/// <summary>
@@ -87,22 +87,22 @@ namespace au.com.rendaro.simian
 		public void Load(File[] files)
 		{
 			Assert.NotNull(files, "files");
-			int num = 0;
-			while (num < files.Length)
+			int index = 0;
+			while (index < files.Length)
 			{
-				this.Load(files[num]);
-				num++;
+				this.Load(files[index]);
+				index++;
 			}
 		}
 
 		public void Load(string[] filenames)
 		{
 			Assert.NotNull(filenames, "filenames");
-			int num = 0;
-			while (num < filenames.Length)
+			int index = 0;
+			while (index < filenames.Length)
 			{
-				this.Load(filenames[num]);
-				num++;
+				this.Load(filenames[index]);
+				index++;
 			}
 		}
 	}
@@ -132,20 +132,20 @@ namespace au.com.rendaro.simian
 			Assert.IsTrue(path != null, "path can't be null");
 			// The filter is applied to directories as well, so a rejected directory is never
 			// descended into.
-			File[] array = path.listFiles(this.fileFilter);
-			if (array != null)
+			File[] files = path.listFiles(this.fileFilter);
+			if (files != null)
 			{
-				this.loadFiles(array);
+				this.loadFiles(files);
 			}
 		}
 
-		private void loadFiles(File[] array)
+		private void loadFiles(File[] files)
 		{
-			Assert.NotNull(array, "files");
-			int num = 0;
-			while (num < array.Length)
+			Assert.NotNull(files, "files");
+			int index = 0;
+			while (index < files.Length)
 			{
-				File file = array[num];
+				File file = files[index];
 				// Subdirectories recurse depth-first before the later entries of this directory
 				// are loaded.
 				if (file.isDirectory())
@@ -156,7 +156,7 @@ namespace au.com.rendaro.simian
 				{
 					this.fileLoader.Load(file);
 				}
-				num++;
+				index++;
 			}
 		}
 
